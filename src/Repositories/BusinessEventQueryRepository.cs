@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using VALNEVIK.Huxley.API.Entities;
+using VALNEVIK.ARLive.API;
+using VALNEVIK.Huxley.API.Enums;
+using VALNEVIK.Huxley.API.Projections;
+using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using SD.LLBLGen.Pro.QuerySpec;
+using VALNEVIK.ARLive.Dynamic;
+using VALNEVIK.Huxley.API.Settings;
+
+namespace VALNEVIK.ARLive.QueryRepository.Repositories
+{
+    public class BusinessEventQueryRepository : QueryRepositoryBase<BusinessEventEntity, IBusinessEventBase>
+    {
+        public bool AnyEventsNotForThisRecordId(IExecutionContext executionContext, int recordId, int accountId, string eventId)
+        {
+            var query = new QueryFactory();
+            var predicate =
+                BusinessEventFields.AccountId.Equal(accountId)
+                    .And(BusinessEventFields.Description.Equal(eventId))
+                    .And(BusinessEventFields.RecordId.NotEqual(recordId));
+            var q = query.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
+            return RepositoryExtensions.Exists(q, executionContext);
+        }
+
+        public bool HasDuplicatedTransactionNumber(IExecutionContext executionContext, int accountId, string transactionNumber)
+        {
+            var query = new QueryFactory();
+            var predicate = BusinessEventFields.AccountId.Equal(accountId).And(BusinessEventFields.Description.Equal(transactionNumber));
+            var q = query.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
+            return RepositoryExtensions.Exists(q, executionContext);
+        }
+
+        public bool DoesEventOrEventLineLinkedAccount(IExecutionContext executionContext, int accountId, List<BusinessEventOfType> types)
+        {
+            var query = new QueryFactory();
+            var q = query.Create()
+                .From(query.BusinessEvent.InnerJoin(query.BusinessEventLine)
+                    .On((BusinessEventLineFields.ParentBusinessEventId == BusinessEventFields.RecordId)))
+                .Select(BusinessEventFields.RecordId)
+                .Any(BusinessEventFields.Type.In(types) &
+                     (BusinessEventFields.AccountId.Equal(accountId) | BusinessEventLineFields.AccountId.Equal(accountId))
+                    );
+            return RepositoryExtensions.Exists(q, executionContext);
+        }
+        
+        public IDictionary<int, IBusinessEventProjection> GetBusinessEventByEventIds(IExecutionContext executionContext, int[] ids)
+        {
+            var query = new QueryFactory();
+            var q = query.BusinessEvent.WithPath(BusinessEventEntity.PrefetchPathBusinessEventLinesUsingParent).Where(BusinessEventFields.RecordId.In(ids));
+            return ExecuteQuery(executionContext, q, Map).ToDictionary();
+        }
+
+        private static IBusinessEventProjection Map(BusinessEventEntity source)
+        {
+            var businessEventProjection = CloneFactory.Copy(source);
+            if (source.BusinessEventLinesUsingParent.Count > 0)
+            {
+                foreach (var businessEventLinesEntity in source.BusinessEventLinesUsingParent)
+                {
+                    var line = ARLiveDynamicType<IBusinessEventLineProjection>.NewInstance();
+                    line.TaxTransactionId = businessEventLinesEntity.TaxTransactionId;
+                    businessEventProjection.EventLines.Add(line);
+                }
+            }
+
+            businessEventProjection.EventId = source.Description;
+            return businessEventProjection;
+        }
+        public IDictionary<int, int> GetBusinessEventPropertyByEventIds(IExecutionContext executionContext, int[] ids)
+        {
+            var query = new QueryFactory();
+            var q = query.EventProperty.Where(EventPropertyFields.BusinessEventId == ids);
+            return FetchQueryEntity<EventPropertyEntity>(executionContext, q).ToDictionary(a => a.RecordId,
+                a => a.BusinessEventId);
+        }
+
+        public IList<BFCreationRuleProjection> GetEventBFCreationRuleByIds(IExecutionContext executionContext, int[] ids)
+        {
+            var query = new QueryFactory();
+            var q = query.BusinessEvent.Where(BusinessEventFields.RecordId == ids)
+                .Include(BusinessEventFields.RecordId, BusinessEventFields.BfcreationRuleId);
+            return ExecuteQuery(executionContext, q, MapBFCreationRuleProjection).ToList();
+        }
+
+        public static BFCreationRuleProjection MapBFCreationRuleProjection(BusinessEventEntity source)
+        {
+            var entity = new BFCreationRuleProjection()
+            {
+                Id = source.RecordId,
+                ChangeCtr = source.ChangeCtr,
+                BFCreationRuleId = source.BfcreationRuleId
+            };
+            return entity;
+        }
+
+        public bool IsBusinessEventOfType(IExecutionContext executionContext, int businessEventId,
+            BusinessEventOfType businessEventType)
+        {
+            return RepositoryExtensions.Exists(new QueryFactory()
+                .BusinessEvent
+                .Where(BusinessEventFields.RecordId == businessEventId
+                       & BusinessEventFields.Type == (int) businessEventType)
+                .Any(), executionContext);
+        }
+
+        public bool HasReversalsApplied(IExecutionContext executionContext, int businessEventId)
+        {
+            return RepositoryExtensions.Exists(new QueryFactory()
+                .BusinessEvent
+                .Where(BusinessEventFields.ReversalBusinessEventId == businessEventId)
+                .Any(), executionContext);
+        }
+
+        public bool HasConnectedEvents(IExecutionContext executionContext, int businessEventId)
+        {
+            return RepositoryExtensions.Exists(new QueryFactory()
+                .BusinessEvent
+                .Where(BusinessEventFields.ConnectedBusinessEventId == businessEventId)
+                .Any(), executionContext);
+        }
+    }
+}

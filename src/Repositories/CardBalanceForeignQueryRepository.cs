@@ -1,0 +1,20 @@
+using VALNEVIK.ARLive.API;
+using VALNEVIK.ARLive.QueryRepository.API.Repositories;
+using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
+using VALNEVIK.Huxley.API.Projections;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using SD.LLBLGen.Pro.QuerySpec;
+
+namespace VALNEVIK.ARLive.QueryRepository.Repositories
+{
+    public class CardBalanceForeignQueryRepository : QueryRepositoryBase<CardBalanceForeignEntity, ICardBalanceForeignProjection>, ICardBalanceForeignQueryRepository
+    {
+        public static ICardBalanceForeignProjection Map(CardBalanceForeignEntity resource)
+        {
+            return VALNEVIK.ARLive.Dynamic.CloneFactory.Copy<CardBalanceForeignEntity, ICardBalanceForeignProjection, ICardBalanceForeignProjection>(resource);
+        }
+    }
+}

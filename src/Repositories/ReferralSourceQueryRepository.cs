@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using SD.LLBLGen.Pro.QuerySpec;
+using VALNEVIK.ARLive.API;
+using VALNEVIK.ARLive.Dynamic;
+using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
+using VALNEVIK.Huxley.API.Projections;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
+
+namespace VALNEVIK.ARLive.QueryRepository.Repositories
+{
+    public class ReferralSourceQueryRepository : QueryRepositoryBase<ReferralSourceEntity, IReferralSourceProjection>
+    {
+        public IDictionary<int, IReferralSourceProjection> GetAll(IExecutionContext executionContext)
+        {
+            var query = new QueryFactory().ReferralSource;
+
+            return ExecuteQuery(executionContext: executionContext, query: query, mapFunction: Map).ToDictionary();
+        }
+
+        public static IReferralSourceProjection Map(ReferralSourceEntity source)
+        {
+            var projection = source.Copy<ReferralSourceEntity, IReferralSourceProjection, IReferralSourceProjection>();
+
+            return projection;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using VALNEVIK.ARLive.API;
+using VALNEVIK.ARLive.QueryRepository.API.Repositories;
+using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
+using VALNEVIK.Huxley.API.Core;
+using VALNEVIK.Huxley.API.Enums;
+using VALNEVIK.Huxley.API.Projections;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
+
+namespace VALNEVIK.ARLive.QueryRepository.Repositories
+{
+    public class SaleQuoteLineQueryRepository
+    {
+    }
+}

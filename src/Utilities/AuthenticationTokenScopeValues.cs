@@ -1,0 +1,10 @@
+namespace VALNEVIK.ARLive.QueryRepository.Utilities
+{
+    /// <summary>
+    /// Represents the different scopes available for ExecutionContext
+    /// </summary>
+    public enum AuthenticationTokenScopeValues
+    {
+        PaySuperannuation
+    }
+}
