@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using VALNEVIK.ARLive.API;
 using VALNEVIK.ARLive.QueryRepository.API.Repositories;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
@@ -12,6 +14,27 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 {
     public class CardBalanceForeignQueryRepository : QueryRepositoryBase<CardBalanceForeignEntity, ICardBalanceForeignProjection>, ICardBalanceForeignQueryRepository
     {
+        public IDictionary<int, ICardBalanceForeignProjection> GetCardBalanceForeign(IExecutionContext executionContext, ICardBalanceForeignKey[] registerKey)
+        {
+            if (registerKey == null)
+            {
+                throw new ArgumentNullException("registerKey");
+            }
+
+            if (registerKey.Length == 0)
+            {
+                return new Dictionary<int, ICardBalanceForeignProjection>();
+            }
+
+            var query = new QueryFactory()
+                            .CardBalanceForeign
+                            .Where(InPredicateProducers.In(
+                                new[] { CardBalanceForeignFields.CardId, CardBalanceForeignFields.CurrencyId },
+                                registerKey));
+
+            return ExecuteQuery(executionContext, query, Map).ToDictionary();
+        }
+
         public static ICardBalanceForeignProjection Map(CardBalanceForeignEntity resource)
         {
             return VALNEVIK.ARLive.Dynamic.CloneFactory.Copy<CardBalanceForeignEntity, ICardBalanceForeignProjection, ICardBalanceForeignProjection>(resource);

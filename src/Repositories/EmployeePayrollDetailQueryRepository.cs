@@ -5,7 +5,6 @@ using BrightSword.SwissKnife;
 using VALNEVIK.ARLive.API;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.API.Repositories;
-using VALNEVIK.ARLive.QueryRepository.Components.Persistence;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Enums;
@@ -105,6 +104,50 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         }
 
+        public IDictionary<int, FrequencyOfPay> GetAllEmployeePayFrequencies(IExecutionContext executionContext)
+        {
+            var query = new QueryFactory().EmployeePayrollDetail
+                                          .Select(
+                                               EmployeePayrollDetailFields.EmployeeId.As("EmployeeId"),
+                                               EmployeePayrollDetailFields.PayFrequency.As("PayFrequency"))
+                                          .WithProjector(x => new KeyValuePair<int, FrequencyOfPay>((int)x["EmployeeId"], (FrequencyOfPay)x["PayFrequency"]));
+
+            return FetchQuery(executionContext, query).ToDictionary(x => x.Key, x => x.Value);
+        }
+
+        public IList<IEmployeePayrollDetailLineKey> GetEmployeePayrollDetailLinePayrollCategories(IExecutionContext executionContext,
+            IEmployeePayrollDetailLineKey[] employeePayrollDetailLineKeys)
+        {
+            if (employeePayrollDetailLineKeys == null)
+            {
+                throw new ArgumentNullException("employeePayrollDetailLineKeys");
+            }
+
+            if (employeePayrollDetailLineKeys.Length == 0)
+            {
+                return new List<IEmployeePayrollDetailLineKey>();
+            }
+
+            var existingLines = new HashSet<(int, int)>();
+
+            foreach (var subset in employeePayrollDetailLineKeys.Split(200))
+            {
+                var query = new QueryFactory().EmployeePayrollDetailsLine
+                                              .Where(InPredicateProducers.In(
+                                                  new[] { EmployeePayrollDetailsLineFields.EmployeePayrollDetailsId, EmployeePayrollDetailsLineFields.PayrollCategoryId },
+                                                  subset))
+                                              .Select(
+                                                  EmployeePayrollDetailsLineFields.EmployeePayrollDetailsId.As("EmployeePayrollDetailsId"),
+                                                  EmployeePayrollDetailsLineFields.PayrollCategoryId.As("PayrollCategoryId"))
+                                              .WithProjector(x => ((int)x["EmployeePayrollDetailsId"], (int)x["PayrollCategoryId"]));
+
+                existingLines.UnionWith(FetchQuery(executionContext, query));
+            }
+
+            return employeePayrollDetailLineKeys.Where(k => existingLines.Contains((k.EmployeePayrollDetailsId, k.PayrollCategoryId)))
+                                                .ToList();
+        }
+
         public bool HasAccountLinkedEmployeePayrollDetail(IExecutionContext executionContext, int accountId)
         {
             return new QueryFactory().Exists<EmployeePayrollDetailEntity>(EmployeePayrollDetailFields.WagesExpenseAccountId == accountId, executionContext);
@@ -147,6 +190,38 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                                     .AndWhere(EmployeePayrollDetailFields.TerminationDetailsId.IsNull());
 
             return ExecuteQuery(executionContext, query, Map).ToDictionary();
+        }
+
+        private void MapPreviousPayThisMonth(IExecutionContext executionContext, DateTime paymentDate,
+            IDictionary<int, IEmployeePayrollDetailProjection> employeePayrollDetails, IEnumerable<int> employeeIds)
+        {
+            var startOfMonth = new DateTime(paymentDate.Year, paymentDate.Month, 1);
+            var endOfPaymentDate = paymentDate.Date.AddDays(1);
+
+            var query = new QueryFactory().BusinessEvent
+                                          .Where(BusinessEventFields.Type == BusinessEventOfType.PaySalaryAndWages)
+                                          .AndWhere(BusinessEventFields.DateOccurred >= startOfMonth)
+                                          .AndWhere(BusinessEventFields.DateOccurred < endOfPaymentDate);
+
+            if (employeeIds != null)
+            {
+                query = query.AndWhere(BusinessEventFields.CardId.In(employeeIds));
+            }
+
+            var previousPays = FetchQuery(executionContext, query.Select(BusinessEventFields.CardId.As("CardId"))
+                                                                  .WithProjector(x => (int?)x["CardId"]))
+                .Where(cardId => cardId.HasValue)
+                .GroupBy(cardId => cardId.Value)
+                .ToDictionary(g => g.Key, g => g.Count());
+
+            foreach (var employeePayrollDetail in employeePayrollDetails.Values)
+            {
+                int previousPaysThisMonth;
+                if (previousPays.TryGetValue(employeePayrollDetail.EmployeeId, out previousPaysThisMonth))
+                {
+                    employeePayrollDetail.PreviousPaysThisMonth = previousPaysThisMonth;
+                }
+            }
         }
 
         public static IEmployeePayrollDetailProjection Map(EmployeePayrollDetailEntity source)

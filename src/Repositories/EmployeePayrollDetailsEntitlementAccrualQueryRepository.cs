@@ -17,7 +17,6 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
     using SD.LLBLGen.Pro.ORMSupportClasses;
     using SD.LLBLGen.Pro.QuerySpec;
-    using SD.LLBLGen.Pro.QuerySpec.AdapterExtensions;
 
     /// <summary>
     /// Represents the entitlement accrual query repository.

@@ -12,7 +12,6 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;
 
     using SD.LLBLGen.Pro.QuerySpec;
-    using SD.LLBLGen.Pro.QuerySpec.AdapterExtensions;
 
     /// <summary>
     /// Represents the EmployeeTagMapping repository.

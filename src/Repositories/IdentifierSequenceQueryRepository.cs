@@ -1,5 +1,4 @@
 using VALNEVIK.ARLive.Dynamic;
-using VALNEVIK.ARLive.QueryRepository.Filters.Repositories;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
 using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.API.Projections;

@@ -8,7 +8,6 @@ using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Projections;
-using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Core;
 using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Repositories;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
@@ -21,7 +20,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         public IDictionary<int, IItemProjection> GetByIds(IExecutionContext executionContext, int[] ids)
         {
             var query = new QueryFactory().Item.Where(ItemFields.RecordId.In(ids));
-            return ExecuteQuery(executionContext: executionContext, query: query, mapFunction: Map).ToDictionary();
+            return ExecuteQuery(executionContext: executionContext, query: query, map: Map).ToDictionary();
         }
         public static IItemProjection Map(ItemEntity source)
         {

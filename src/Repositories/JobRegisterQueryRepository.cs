@@ -1,5 +1,7 @@
 namespace VALNEVIK.ARLive.QueryRepository.Repositories
 {
+    using System;
+    using System.Collections.Generic;
     using System.Linq;
 
     using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
@@ -8,7 +10,6 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 
     using VALNEVIK.ARLive.API;
-    using VALNEVIK.ARLive.API.Projections;
     using VALNEVIK.ARLive.Dynamic;
     using VALNEVIK.ARLive.QueryRepository.API.Repositories;
     using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
@@ -20,6 +21,27 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     /// </summary>
     public class JobRegisterQueryRepository : QueryRepositoryBase<JobRegisterEntity, IJobRegisterProjection>, IJobRegisterQueryRepository
     {
+        public IDictionary<int, IJobRegisterProjection> GetJobRegisters(IExecutionContext executionContext, IJobRegisterKey[] registerKey)
+        {
+            if (registerKey == null)
+            {
+                throw new ArgumentNullException("registerKey");
+            }
+
+            if (registerKey.Length == 0)
+            {
+                return new Dictionary<int, IJobRegisterProjection>();
+            }
+
+            var query = new QueryFactory()
+                            .JobRegister
+                            .Where(InPredicateProducers.In(
+                                new[] { JobRegisterFields.JobId, JobRegisterFields.AccountId, JobRegisterFields.Year, JobRegisterFields.Month },
+                                registerKey));
+
+            return ExecuteQuery(executionContext, query, Map).ToDictionary();
+        }
+
         /// <summary>
         /// This method checks if there are any job registers linked to an account with a certain identifier.
         /// </summary>

@@ -3,7 +3,6 @@ using VALNEVIK.ARLive.API;
 using VALNEVIK.ARLive.Dynamic;
 using VALNEVIK.ARLive.QueryRepository.API.Repositories;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
-using VALNEVIK.Huxley.API.Licence;
 using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;

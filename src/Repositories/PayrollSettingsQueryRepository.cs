@@ -16,7 +16,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         {
             var query = new QueryFactory().PayrollSetting.Limit(1);
 
-            return ExecuteQuery(executionContext: executionContext, query: query, mapFunction: Map).FirstOrDefault();
+            return ExecuteQuery(executionContext: executionContext, query: query, map: Map).FirstOrDefault();
         }
 
         public static IPayrollSettingsProjection Map(PayrollSettingEntity source)

@@ -1,7 +1,6 @@
 using VALNEVIK.ARLive.API;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
-using VALNEVIK.Huxley.API.Repository.ProfitSplit;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses;

@@ -1,8 +1,6 @@
 using VALNEVIK.ARLive.API;
 using VALNEVIK.ARLive.Dynamic;
-using VALNEVIK.ARLive.QueryRepository.Filters.Repositories;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
-using VALNEVIK.Huxley.API.Filters;
 using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;

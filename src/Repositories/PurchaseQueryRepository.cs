@@ -5,7 +5,6 @@ using SD.LLBLGen.Pro.QuerySpec.Adapter;
 using VALNEVIK.ARLive.API;
 using VALNEVIK.Huxley.API.Core;
 using VALNEVIK.Huxley.API.Enums;
-using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Core;
 using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Repositories;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
 using VALNEVIK.Huxley.Domain.LLBLGen.FactoryClasses;

@@ -16,7 +16,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         {
             var query = new QueryFactory().ReferralSource;
 
-            return ExecuteQuery(executionContext: executionContext, query: query, mapFunction: Map).ToDictionary();
+            return ExecuteQuery(executionContext: executionContext, query: query, map: Map).ToDictionary();
         }
 
         public static IReferralSourceProjection Map(ReferralSourceEntity source)

@@ -101,6 +101,76 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return result;
         }
 
+        public IDictionary<int, IAccountIdentifierSequenceNumberAllocationProjection> GetAllocatedSequenceNumbersByAccountIds(IExecutionContext executionContext, int[] accountIds)
+        {
+            if (accountIds == null)
+            {
+                throw new ArgumentNullException("accountIds");
+            }
+
+            if (accountIds.Length == 0)
+            {
+                return new Dictionary<int, IAccountIdentifierSequenceNumberAllocationProjection>();
+            }
+
+            var accountIdSet = new HashSet<int>(accountIds);
+
+            var queryFactory = new QueryFactory();
+            var query = queryFactory
+                            .BusinessEvent
+                            .From(
+                                QueryTarget.InnerJoin(queryFactory.IdentifierSequence).On(IdentifierSequenceFields.AccountId == BusinessEventFields.AccountId)
+                                           .InnerJoin(queryFactory.SequenceNumber).On(IdentifierSequenceFields.SequenceNumberId == SequenceNumberFields.RecordId)
+                                )
+                            .Where(IdentifierSequenceFields.Type == IdentifierSequenceType.AccountIdentifierSequence
+                                   & IdentifierSequenceFields.AccountId.In(accountIdSet)
+                                   & GetFilterColumn(BusinessEventFields.Description) == 1
+                                   & GetEventId(BusinessEventFields.Description).GreaterThan(LastNumber))
+                            .Select(
+                                IdentifierSequenceFields.AccountId.As("AccountId"),
+                                GetEventId(BusinessEventFields.Description).As("EventID"))
+                            .WithProjector(row => new KeyValuePair<int, string>((int)row["AccountId"], (string)row["EventID"]));
+
+            var allocatedEventIds = FetchQuery(executionContext, query).ToLookup(a => a.Key, a => a.Value);
+
+            var result = new Dictionary<int, IAccountIdentifierSequenceNumberAllocationProjection>();
+
+            foreach (var accountId in accountIdSet)
+            {
+                var allocation = ARLiveDynamicType<IAccountIdentifierSequenceNumberAllocationProjection>.NewInstance();
+                ((IIdentity)allocation).Id = accountId;
+                allocation.EventIds = new HashSet<string>(allocatedEventIds[accountId]);
+                result.Add(accountId, allocation);
+            }
+
+            return result;
+        }
+
+        private static DynamicQuery<string> BuildBusinessEventAllocationQuery(IdentifierSequenceEventType eventType, BusinessEventOfType businessEventType)
+        {
+            var queryFactory = new QueryFactory();
+
+            return CreateDynamicSequenceNumbersQuery<BusinessEventEntity>(eventType, queryFactory,
+                queryFactory.BusinessEvent.Where(BusinessEventFields.Type == businessEventType),
+                BusinessEventFields.Description);
+        }
+
+        private static DynamicQuery<string> CreateDynamicSequenceNumbersQuery<TEntity>(IdentifierSequenceEventType eventType, QueryFactory queryFactory,
+            EntityQuery<TEntity> source, EntityField2 descriptionField)
+            where TEntity : IEntityCore
+        {
+            return source
+                .From(
+                    QueryTarget.InnerJoin(queryFactory.IdentifierSequence).On(IdentifierSequenceFields.EventType == eventType)
+                               .InnerJoin(queryFactory.SequenceNumber).On(IdentifierSequenceFields.SequenceNumberId == SequenceNumberFields.RecordId)
+                    )
+                .Where(IdentifierSequenceFields.Type == IdentifierSequenceType.IdentifierSequence
+                       & GetFilterColumn(descriptionField) == 1
+                       & GetEventId(descriptionField).GreaterThan(LastNumber))
+                .Select(GetEventId(descriptionField).As("EventID"))
+                .WithProjector(row => (string)row["EventID"]);
+        }
+
         private static HashSet<string> GetSingleFieldAllocations(IExecutionContext executionContext, params DynamicQuery<string>[] queries)
         {
             // There is a better way to do this, but the required SQL functions are specific to Postgres. The evaluate function is valid in SQL server, just not in LLBL

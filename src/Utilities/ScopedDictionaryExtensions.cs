@@ -5,7 +5,6 @@ using System.Linq;
 using VALNEVIK.ARLive.API;
 using VALNEVIK.Huxley.API.Configuration;
 using VALNEVIK.Huxley.API.Core;
-using VALNEVIK.Huxley.API.DTO;
 using VALNEVIK.Huxley.API.Entities;
 using VALNEVIK.Huxley.API.Entities.PayrollAU;
 using VALNEVIK.Huxley.API.Entities.ProfitSplit;
@@ -18,7 +17,6 @@ using VALNEVIK.Huxley.API.Security.Licensing;
 using VALNEVIK.Huxley.Services.API.Entities;
 using VALNEVIK.Huxley.Services.API.Events;
 using VALNEVIK.Huxley.Services.API.PayrollAU.Entities;
-using VALNEVIK.Huxley.Utilities.API;
 using VALNEVIK.Huxley.Utilities.General;
 
 namespace VALNEVIK.ARLive.QueryRepository.Utilities

@@ -1,0 +1,7 @@
+namespace VALNEVIK.ARLive.API.Entities
+{
+    public interface IIdentity
+    {
+        int Id { get; set; }
+    }
+}

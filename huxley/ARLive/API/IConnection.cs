@@ -1,0 +1,7 @@
+namespace VALNEVIK.ARLive.API
+{
+    public interface IConnection
+    {
+        string ConnectionString { get; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace VALNEVIK.ARLive.API.Implementation
+{
+    public class PaymentValidationTransactionDetail
+    {
+        public int InvoiceId { get; set; }
+        public string Comment { get; set; }
+        public string InvoiceNumber { get; set; }
+        public decimal Amount { get; set; }
+        public decimal TotalAmount { get; set; }
+        public string CustomerType { get; set; }
+        public string InvoiceStatus { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.API.ARLive.Projections
+{
+    public interface IScheduleProjection
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.API.BankFeeds
+{
+    public interface IBankFeedAccount
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.API.Entities
+{
+    public enum CardType
+    {
+        CATEGORY_EMPLOYEE = 1,
+        TagCard = 2
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace VALNEVIK.Huxley.API.Entities.PayrollAU
+{
+    public interface IEmployeePaymentEvent
+    {
+        ICollection<IEmployeePaymentEventLineBase> Lines { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.API.Enums
+{
+    public enum IdentifierSequenceType
+    {
+        AccountIdentifierSequence = 1,
+        IdentifierSequence = 2
+    }
+}

@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.API.Forms
+{
+    public interface IFormPaymentSettings
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface IAccountingPropertiesProjection : IAccountingPropertiesValidationProjection
+    {
+        int CurrentFiscalYear { get; set; }
+        int LastFiscalMonth { get; set; }
+    }
+}

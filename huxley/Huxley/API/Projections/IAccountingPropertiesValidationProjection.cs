@@ -1,0 +1,9 @@
+using System;
+
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface IAccountingPropertiesValidationProjection
+    {
+        DateTime StartOfFinancialYear { get; set; }
+    }
+}

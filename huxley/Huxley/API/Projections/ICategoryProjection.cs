@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface ICategoryProjection : ICategoryValidationProjection
+    {
+        bool IsActive { get; set; }
+    }
+}

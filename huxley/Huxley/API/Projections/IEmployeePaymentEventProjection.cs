@@ -1,0 +1,8 @@
+using VALNEVIK.Huxley.API.Entities.PayrollAU;
+
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface IEmployeePaymentEventProjection : IEmployeePaymentEvent
+    {
+    }
+}

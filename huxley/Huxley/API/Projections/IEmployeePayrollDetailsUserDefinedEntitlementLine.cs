@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface IEmployeePayrollDetailsUserDefinedEntitlementLine : IEmployeePayrollDetailsLine
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface IJobCacheKey
+    {
+        int JobId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace VALNEVIK.Huxley.API.Projections
+{
+    public interface ILicenceProjection
+    {
+        int DataFileId { get; }
+        Guid? DataFileGuid { get; }
+    }
+}

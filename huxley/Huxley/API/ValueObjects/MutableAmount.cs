@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.API.ValueObjects
+{
+    public class MutableAmount
+    {
+        public decimal Value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.BusinessLayer.Entities
+{
+    public static class WagesGroupPayrollCategory
+    {
+        public const string GrossWagesCalcKey = "GrossWages";
+    }
+}

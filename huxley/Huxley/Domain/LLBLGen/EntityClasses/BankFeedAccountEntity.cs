@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class BankFeedAccountEntity : CommonEntityBase
+    {
+        public int AccountId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class CustomerSellingDetailEntity : CommonEntityBase
+    {
+        public int IncomeAccountId { get; set; }
+    }
+}

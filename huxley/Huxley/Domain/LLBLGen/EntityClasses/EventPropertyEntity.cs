@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class EventPropertyEntity : CommonEntityBase
+    {
+        public int BusinessEventId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class JobEntity : CommonEntityBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class LocationEntity : CommonEntityBase
+    {
+        public bool IsPrimary { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class ReferralSourceEntity : CommonEntityBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class SaleQuoteEntity : CommonEntityBase
+    {
+        public string Description { get; set; }
+    }
+}

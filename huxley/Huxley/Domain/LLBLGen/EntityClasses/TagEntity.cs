@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class TagEntity : CommonEntityBase
+    {
+        public string Tag { get; set; }
+    }
+}

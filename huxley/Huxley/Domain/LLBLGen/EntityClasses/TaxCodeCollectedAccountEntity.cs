@@ -1,0 +1,8 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class TaxCodeCollectedAccountEntity : CommonEntityBase
+    {
+        public int TaxCodeRecordId { get; set; }
+        public int AccountRecordId { get; set; }
+    }
+}

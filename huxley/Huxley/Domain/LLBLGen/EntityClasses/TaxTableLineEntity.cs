@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class TaxTableLineEntity : CommonEntityBase
+    {
+        public int TaxTableId { get; set; }
+    }
+}

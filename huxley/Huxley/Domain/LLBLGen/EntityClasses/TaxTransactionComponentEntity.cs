@@ -1,0 +1,7 @@
+namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
+{
+    public class TaxTransactionComponentEntity : CommonEntityBase
+    {
+        public int TaxTransactionId { get; set; }
+    }
+}

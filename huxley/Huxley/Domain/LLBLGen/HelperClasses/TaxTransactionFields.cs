@@ -1,0 +1,10 @@
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
+
+namespace VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses
+{
+    public static class TaxTransactionFields
+    {
+        public static EntityField2 RecordId => new EntityField2("RecordId", typeof(TaxTransactionEntity));
+    }
+}
