@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Npgsql;
 using Xunit;
 
@@ -127,15 +128,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests.Support
             }
         }
 
-        private static string FindRoot()
+        private static string FindRoot([CallerFilePath] string path = null)
         {
-            var directory = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(directory.FullName, "huxley", "schema.sql")))
-            {
-                directory = directory.Parent;
-            }
-
-            return directory.FullName;
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", ".."));
         }
     }
 }
