@@ -58,7 +58,7 @@ namespace Example
         {
             var builder = new NpgsqlConnectionStringBuilder(
                 Environment.GetEnvironmentVariable("HUXLEY_CONNECTION") ?? "Host=localhost;Username=qr;Password=qr;Database=qr");
-            var name = builder.Database + "_example";
+            var name = (builder.Database + "_example").ToLowerInvariant();
             var admin = new NpgsqlConnectionStringBuilder(builder.ConnectionString) { Database = "postgres", Pooling = false };
             Run(admin.ConnectionString, $"DROP DATABASE IF EXISTS {name} WITH (FORCE)");
             Run(admin.ConnectionString, $"CREATE DATABASE {name}");

@@ -17,7 +17,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 		public ICompanyPreferencesProjection GetAllCompanyPreferences(IExecutionContext executionContext)
 		{
 			var queryFactory = new QueryFactory();
-			var query = queryFactory.CompanyPreference.Limit(1);
+			var query = queryFactory.CompanyPreference
+				.WithPath(CompanyPreferenceEntity.PrefetchPathCompanySendEmailProfile)
+				.Limit(1);
 
 			return this.ExecuteQuery(executionContext, query, Map).Single();
 		}

@@ -43,8 +43,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             int month = businessEventDateOccured.Value.Month;
 			var query = new QueryFactory().ProfitSplit
 				.WithPath(ProfitSplitEntity.PrefetchPathProfitSplitAllocations)
-				.Where(ProfitSplitFields.FiscalYear >= year)
-				.AndWhere(ProfitSplitFields.LastFiscalMonth >= month)
+				.Where((ProfitSplitFields.FiscalYear > year).Or(
+					ProfitSplitFields.FiscalYear == year &
+					ProfitSplitFields.LastFiscalMonth >= month))
 				.OrderBy(ProfitSplitFields.FiscalYear.Ascending(), ProfitSplitFields.LastFiscalMonth.Ascending());
 			var queryResult = ExecuteQuery(executionContext, query, Map);
 			return queryResult.FirstOrDefault();

@@ -94,10 +94,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 predicate.AddWithAnd(BusinessEventFields.CardId == filter.SupplierId.Value);
 
             if (filter.FromDate.HasValue)
-                predicate.AddWithAnd(BusinessEventFields.DateOccurred >= filter.FromDate.Value);
+                predicate.AddWithAnd(BusinessEventFields.DateOccurred >= filter.FromDate.Value.Date);
 
             if (filter.ToDate.HasValue)
-                predicate.AddWithAnd(BusinessEventFields.DateOccurred <= filter.ToDate.Value);
+                predicate.AddWithAnd(BusinessEventFields.DateOccurred < filter.ToDate.Value.Date.AddDays(1));
 
             if (!filter.IsStatusAll)
                 predicate.AddWithAnd(IsOpenBill());

@@ -49,7 +49,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             return FetchQueryEntity(executionContext, actions).ToDictionary(
                 a => a.EventTemplateId.Value,
-                a => a.ScheduleActions.Select(sa => Map(sa.Schedule))
+                a => a.ScheduleActions.Where(sa => sa.Schedule != null).Select(sa => Map(sa.Schedule))
             );
         }
     }

@@ -36,6 +36,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Utilities
             where TProjection : TBase where TBase : class, IProjection
         {
             var all = context.GetScopedValue<ScopedValues, IDictionary>(key);
+            if (all == null) return null;
             if (all is IDictionary<TKey, TProjection> filteredAccounts)
             {
                 return filteredAccounts;

@@ -23,7 +23,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests.Support
         {
             var builder = new NpgsqlConnectionStringBuilder(
                 Environment.GetEnvironmentVariable("HUXLEY_CONNECTION") ?? "Host=localhost;Username=qr;Password=qr;Database=qr");
-            var name = builder.Database + "_tests";
+            var name = (builder.Database + "_tests").ToLowerInvariant();
             var admin = new NpgsqlConnectionStringBuilder(builder.ConnectionString) { Database = "postgres", Pooling = false };
             Run(admin.ConnectionString, $"DROP DATABASE IF EXISTS {name} WITH (FORCE)");
             Run(admin.ConnectionString, $"CREATE DATABASE {name}");
