@@ -54,7 +54,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         /// </returns>
         public IDictionary<int, IAccountProjection> GetByIds(IExecutionContext executionContext, int[] ids)
         {
-            EntityQuery<AccountEntity> query = new QueryFactory().Account.Where(AccountFields.RecordId.In(ids));
+            EntityQuery<AccountEntity> query = new QueryFactory().Account
+                                               .WithPath(AccountEntity.PrefetchPathAccountBankDetails)
+                                               .Where(AccountFields.RecordId.In(ids));
 
             return this.ExecuteQuery(executionContext, query, Map).ToDictionary();
         }
@@ -80,6 +82,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             string identifier)
         {
             EntityQuery<AccountEntity> query = new QueryFactory().Account
+                .WithPath(AccountEntity.PrefetchPathAccountBankDetails)
                 .Where(AccountFields.AcctType == (short)accountType)
                 .AndWhere(AccountFields.Identifier.LesserThan(identifier))
                 .OrderBy(AccountFields.Identifier.Descending());

@@ -30,7 +30,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 				.WithPath(CardEntity.PrefetchPathCardCustomListValues.WithInclusions(
 						CardCustomListValueFields.RecordId))
 				.WithPath(CardEntity.PrefetchPathCardTagMappings.WithInclusions(
-						CardTagMappingFields.RecordId));
+						CardTagMappingFields.RecordId))
+				.WithPath(CardEntity.PrefetchPathCardCustomFieldValues);
 		}
 
 		/// <summary>

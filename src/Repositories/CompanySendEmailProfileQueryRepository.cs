@@ -16,10 +16,13 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     {
         public ICompanySendEmailProfile GetCompanyDefaultSendEmailProfile(IExecutionContext executionContext)
         {
-            var query = new QueryFactory()
+            var factory = new QueryFactory();
+            var query = factory
                 .CompanySendEmailProfile
                 .WithPath(CompanySendEmailProfileEntity.PrefetchPathCompanyPreferences
                     .WithInclusions(CompanyPreferenceFields.DefaultSendEmailProfileId))
+                .From(QueryTarget.InnerJoin(factory.CompanyPreference)
+                    .On(CompanySendEmailProfileFields.RecordId == CompanyPreferenceFields.DefaultSendEmailProfileId))
                 .Limit(1);
             return ExecuteQuery(executionContext, query, Map).FirstOrDefault();
         }

@@ -47,9 +47,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 .Where(ActionFields.Type == actionTypes);
 
 
-            return FetchQueryEntity(executionContext, actions).ToDictionary(
-                a => a.EventTemplateId.Value,
-                a => a.ScheduleActions.Where(sa => sa.Schedule != null).Select(sa => Map(sa.Schedule))
+            return FetchQueryEntity(executionContext, actions).GroupBy(a => a.EventTemplateId.Value).ToDictionary(
+                g => g.Key,
+                g => g.SelectMany(a => a.ScheduleActions).Where(sa => sa.Schedule != null).Select(sa => Map(sa.Schedule))
             );
         }
     }

@@ -13,13 +13,14 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
     public class AccountTests : DatabaseTest
     {
         [Fact]
-        public void GetAllReadsAccountsWithBankDetailsAndDerivedFlags()
+        public void AccountReadsCarryBankDetailsAndDerivedFlags()
         {
             Db.Insert("Account", new { RecordId = 1, AcctType = (short)AccountType.Asset, Identifier = "1-1100", AccountName = "Cheque", ConversionOpeningBalance = 250m });
             Db.Insert("Account", new { RecordId = 2, AcctType = (short)AccountType.Income, Identifier = "4-1000", AccountName = "Sales", ForeignCurrencyId = 3, ConversionOpeningBalanceForeign = 7m });
             Db.Insert("AccountBankDetail", new { RecordId = 10, AccountId = 1, BankingDetailsId = 44 });
 
-            var accounts = new AccountQueryRepository().GetAll(Context);
+            var repository = new AccountQueryRepository();
+            var accounts = repository.GetAll(Context);
 
             Assert.Equal(new[] { 1, 2 }, accounts.Keys.OrderBy(k => k));
             var cheque = accounts[1];
@@ -35,6 +36,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Assert.Equal(7m, sales.OpeningBalanceForeign);
             Assert.True(sales.IsCredit);
             Assert.True(sales.IsProfitAndLossAccount);
+            Assert.Equal(44, repository.GetByIds(Context, new[] { 1 })[1].BankingDetails.BankingDetailsId);
+            Assert.Equal(44, repository.GetPreviousAccount(Context, AccountType.Asset, "1-2000").BankingDetails.BankingDetailsId);
         }
 
         [Fact]

@@ -18,6 +18,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Db.Insert("ContactLog", new { RecordId = 20, CardId = 1 });
             Db.Insert("CardCustomListValue", new { RecordId = 30, CardRecordId = 1 });
             Db.Insert("CardTagMapping", new { RecordId = 40, CardId = 1 });
+            Db.Insert("CardCustomFieldValue", new { RecordId = 50, CardId = 1 });
+            Db.Insert("CardCustomFieldValue", new { RecordId = 51, CardId = 3 });
             var r = new CardQueryRepository();
             var tag = new[] { CardType.TagCard };
 
@@ -26,6 +28,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Assert.Equal(new[] { 20 }, card.ContactLogEntries);
             Assert.Equal(new[] { 30 }, card.CustomListValues);
             Assert.Equal(new[] { 40 }, card.Tags);
+            Assert.Single(card.CustomFieldValues);
             Assert.Equal(new[] { 1 }, r.GetByCardType(Context, tag).Keys);
             Assert.Equal(new[] { 1 }, r.GetByCardTypeAndId(Context, tag, 1).Keys);
             Assert.Empty(r.GetByCardTypeAndId(Context, tag, 2));

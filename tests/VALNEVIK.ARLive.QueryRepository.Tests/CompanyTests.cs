@@ -172,22 +172,22 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
         public void SendEmailProfileReadsMapSenderFieldsAndMatchById()
         {
             var repository = new CompanySendEmailProfileQueryRepository();
-            Assert.Null(repository.GetCompanyDefaultSendEmailProfile(Context));
             Assert.Null(repository.GetCompanySendEmailProfile(Context));
-            Db.Insert("CompanySendEmailProfile", new { RecordId = 1, ChangeCtr = new byte[] { 3 }, FromName = "Ann", ReplyToEmail = "a@x", Ccme = true, CctoEmail = "c@x", SendEmailOption = 2 });
+            Db.Insert("CompanySendEmailProfile", new { RecordId = 1, FromName = "Bob" });
+            Db.Insert("CompanySendEmailProfile", new { RecordId = 2, ChangeCtr = new byte[] { 3 }, FromName = "Ann", ReplyToEmail = "a@x", Ccme = true, CctoEmail = "c@x", SendEmailOption = 2 });
+            Assert.NotNull(repository.GetCompanySendEmailProfile(Context));
+            Assert.Null(repository.GetCompanyDefaultSendEmailProfile(Context));
+            Db.Insert("CompanyPreference", new { RecordId = 1, DefaultSendEmailProfileId = 2 });
 
             var profile = repository.GetCompanyDefaultSendEmailProfile(Context);
-            Assert.Equal(1, profile.Id);
+            Assert.Equal(2, profile.Id);
             Assert.Equal(new byte[] { 3 }, profile.ChangeCtr);
             Assert.Equal("Ann", profile.FromName);
             Assert.Equal("a@x", profile.ReplyToEmail);
             Assert.True(profile.Ccme);
             Assert.Equal("c@x", profile.CctoEmail);
             Assert.Equal(2, (int)profile.SendEmailOption);
-            Assert.Equal(1, repository.GetCompanySendEmailProfile(Context).Id);
-
-            Db.Insert("CompanySendEmailProfile", new { RecordId = 2, FromName = "Bob" });
-            Assert.Equal("Bob", repository.GetCompanySendEmailProfileByDefaultEmailSenderId(Context, 2).FromName);
+            Assert.Equal("Bob", repository.GetCompanySendEmailProfileByDefaultEmailSenderId(Context, 1).FromName);
             Assert.Null(repository.GetCompanySendEmailProfileByDefaultEmailSenderId(Context, 3));
             Assert.Equal(new[] { 1, 2 }, repository.GetCompanySendEmailProfiles(Context).Select(p => p.Id).OrderBy(i => i));
         }

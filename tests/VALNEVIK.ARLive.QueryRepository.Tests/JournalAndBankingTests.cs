@@ -89,6 +89,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Db.Insert("Action", new { RecordId = 1, EventTemplateId = 100, Type = 1 });
             Db.Insert("Action", new { RecordId = 2, EventTemplateId = 200, Type = 2 });
             Db.Insert("Action", new { RecordId = 3, EventTemplateId = 300, Type = 1 });
+            Db.Insert("Action", new { RecordId = 4, EventTemplateId = 100, Type = 2 });
+            Db.Insert("ScheduleAction", new { RecordId = 13, ActionId = 4, ScheduleId = 22 });
+            Db.Insert("Schedule", new { RecordId = 22, Type = 1 });
             Db.Insert("ScheduleAction", new { RecordId = 10, ActionId = 1, ScheduleId = 20 });
             Db.Insert("ScheduleAction", new { RecordId = 11, ActionId = 1, ScheduleId = 21 });
             Db.Insert("ScheduleAction", new { RecordId = 12, ActionId = 2, ScheduleId = 20 });
@@ -99,6 +102,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
 
             Assert.Equal(new[] { 100 }, result.Keys);
             Assert.NotNull(Assert.Single(result[100]));
+            result = new ScheduleQueryRepository().GetScheduleDictionary(Context, new[] { 100 }, new[] { (ActionType)1, (ActionType)2 }, new[] { (ScheduleType)1 });
+            Assert.Equal(2, result[100].Count());
         }
     }
 }

@@ -187,12 +187,14 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Db.Insert("InventoryPool", new { RecordId = 1, Type = 1 });
             Db.Insert("InventoryPool", new { RecordId = 2, Type = 2 });
             Db.Insert("ProfitSplit", new { RecordId = 3, FiscalYear = 2024, LastFiscalMonth = 6 });
+            Db.Insert("BusinessEvent", new { RecordId = 150, Description = "GJ150" });
             var splits = new ProfitSplitQueryRepository().GetAll(Context);
             Context.SetGlobalValue(ScopedValues.AccountBalances, new AccountBalancesQueryRepository().GetAll(Context));
             Context.SetGlobalValue(ScopedValues.InventoryPoolsType, new InventoryPoolQueryRepository().GetAll(Context));
             Context.SetGlobalValue(ScopedValues.ProfitSplits, splits);
             Context.SetGlobalValue(ScopedValues.CurrentProfitSplit, splits[3]);
             Context.SetGlobalValue<ScopedValues, DateTime?>(ScopedValues.PreviousSanfyDate, new DateTime(2024, 6, 30));
+            Context.SetGlobalValue(ScopedValues.BusinessEventByEventIds, new BusinessEventQueryRepository().GetBusinessEventByEventIds(Context, new[] { 150 }));
 
             Assert.Equal(1, Context.GetAccountBalanceByAccountId(50).Id);
             Assert.Null(Context.GetAccountBalanceByAccountId(1));
@@ -200,6 +202,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Assert.Same(splits, Context.GetProfitSplits());
             Assert.Equal(3, Context.GetCurrentProfitSplit().Id);
             Assert.Equal(new DateTime(2024, 6, 30), Context.GetPreviousSanfyDate());
+            Assert.Equal("GJ150", Context.GetBusinessEventByIds<IBusinessEventProjection>()[150].EventId);
         }
     }
 }

@@ -42,9 +42,11 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
                 Db.Insert("EmployeePaymentEventLine", new { RecordId = i + 1, EmployeePaymentEventId = lines[i][0], Type = lines[i][1], IsLiabilityPaid = lines[i][2] == 1, Amount = 100m, AccountId = 3, PayrollCategoryId = 11 });
             }
 
+            Db.Insert("EmployeePaymentEventLine", new { RecordId = 6, EmployeePaymentEventId = 10, Type = 5, Amount = 100m, AccountId = 3, PayrollCategoryId = 11 });
+
             var summary = new PaySuperSummaryQueryRepository().GetAll(Context);
 
-            Assert.Equal(new[] { 1, 2 }, summary.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { 1, 2, 6 }, summary.Keys.OrderBy(k => k));
             var line = summary[1];
             Assert.Equal((100m, 3, 11, 10, 7, false), (line.Amount, line.AccountId, line.PayrollCategoryId, line.EmployeePaymentEventId, line.CardId, line.IsLiabilityPaid));
             Assert.Equal((new DateTime(2024, 3, 8), new DateTime(2024, 3, 1), new DateTime(2024, 3, 7)), (line.DateOccurred, line.PayPeriodStart, line.PayPeriodEnd));

@@ -26,6 +26,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses
         public static IPrefetchPathElement2 PrefetchPathContactLogs => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, ContactLogFields.CardId), "ContactLogs");
         public static IPrefetchPathElement2 PrefetchPathCardCustomListValues => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, CardCustomListValueFields.CardRecordId), "CardCustomListValues");
         public static IPrefetchPathElement2 PrefetchPathCardTagMappings => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, CardTagMappingFields.CardId), "CardTagMappings");
+        public static IPrefetchPathElement2 PrefetchPathCardCustomFieldValues => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, CardCustomFieldValueFields.CardId), "CardCustomFieldValues");
         public static IPrefetchPathElement2 PrefetchPathEmployeePayAllocations => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, EmployeePayAllocationFields.CardId), "EmployeePayAllocations");
         public static IPrefetchPathElement2 PrefetchPathEmployeePayrollDetails => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, EmployeePayrollDetailFields.EmployeeId), "EmployeePayrollDetails");
         public static IPrefetchPathElement2 PrefetchPathLiveCardRegistrations => new PrefetchPathElement2(new EntityRelation(CardFields.RecordId, LiveCardRegistrationFields.CardId), "LiveCardRegistrations");

@@ -11,7 +11,7 @@ namespace VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Repositories.Utilities
 
         public static IPredicate IsFalse(this EntityField2 field)
         {
-            return field == false;
+            return field == false | field.IsNull();
         }
     }
 }
