@@ -18,8 +18,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 			var query = new QueryFactory().JournalTransaction
 					.WithPath(JournalTransactionEntity.PrefetchPathJournalLines
 						.WithSubPath(JournalLineEntity.PrefetchPathBankFeedJournalLines
-							.WithSubPath(BankFeedJournalLineEntity.PrefetchPathBankFeedTransaction)
-								.WithInclusions(BankFeedTransactionFields.RecordId, BankFeedTransactionFields.Date)))
+							.WithSubPath(BankFeedJournalLineEntity.PrefetchPathBankFeedTransaction
+								.WithInclusions(BankFeedTransactionFields.RecordId, BankFeedTransactionFields.Date))))
 					.Where(JournalTransactionFields.BusinessEventId == ids);
 
 

@@ -28,7 +28,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                         BusinessEventFields.DateOccurred, BusinessEventFields.Description, BusinessEventFields.Memo,
                         BusinessEventFields.CachedAmount)
                         .WithSubPath(BusinessEventEntity.PrefetchPathBusinessEventLinesUsingParent
-                            .WithInclusions(BusinessEventFields.RecordId)
+                            .WithInclusions(BusinessEventLineFields.RecordId, BusinessEventLineFields.EmployeePaymentBusinessEventId)
                             .WithSubPath(BusinessEventLineEntity.PrefetchPathBusinessEventUsingEmployeePayment
                                 .WithInclusions(BusinessEventFields.CardId))));
         }
@@ -44,7 +44,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             result.EventIdentifier = source.BusinessEvent.Description;
             result.Memo = source.BusinessEvent.Memo;
             result.Amount = source.BusinessEvent.CachedAmount ?? 0;
-            result.EmployeeCount = source.BusinessEvent.BusinessEventLinesUsingParent.Select(a =>
+            result.EmployeeCount = source.BusinessEvent.BusinessEventLinesUsingParent.Where(a => a.BusinessEventUsingEmployeePayment != null).Select(a =>
                     a.BusinessEventUsingEmployeePayment.CardId)
                 .Distinct()
                 .Count();

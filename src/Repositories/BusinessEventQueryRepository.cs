@@ -85,7 +85,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         {
             var query = new QueryFactory();
             var q = query.BusinessEvent.Where(BusinessEventFields.RecordId == ids)
-                .Include(BusinessEventFields.RecordId, BusinessEventFields.BfcreationRuleId);
+                .Include(BusinessEventFields.RecordId, BusinessEventFields.BfcreationRuleId, BusinessEventFields.ChangeCtr);
             return ExecuteQuery(executionContext, q, MapBFCreationRuleProjection).ToList();
         }
 

@@ -32,21 +32,14 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                                           .Where(CustomFormFields.FormCategory == 3) // Invoice category
                                           .AndWhere(CustomFormFields.FormData.IsNotNull());
 
-            try
+            using (var adapterContext = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
+            using (new HuxleyAdapter(adapterContext.DbConnection))
             {
-                using (var adapterContext = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
-                using (new HuxleyAdapter(adapterContext.DbConnection))
-                {
-                    var invoiceTemplates = FetchQueryEntity<CustomFormEntity>(executionContext, query)
-                        .Where(cf => cf.FormData != null)
-                        .ToDictionary(cf => cf.FormName, cf => cf.FormData);
+                var invoiceTemplates = FetchQueryEntity<CustomFormEntity>(executionContext, query)
+                    .Where(cf => cf.FormData != null)
+                    .ToDictionary(cf => cf.FormName, cf => cf.FormData);
 
-                    return invoiceTemplates;
-                }
-            }
-            catch (Exception)
-            {
-                return new Dictionary<string, byte[]>();
+                return invoiceTemplates;
             }
         }
 

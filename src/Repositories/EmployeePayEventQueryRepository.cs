@@ -110,7 +110,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                             earnings.EmployeeId = (int)row["EmployeeId"];
                             earnings.EmployeePaymentEventId = (int)row["EmployeePaymentEventId"];
                             earnings.PaymentDate = (DateTime)row["PaymentDate"];
-                            earnings.Amount = (decimal)row["Amount"];
+                            earnings.Amount = row["Amount"] as decimal? ?? decimal.Zero;
                             var hours = row["Hours"];
                             earnings.Hours = hours == null || hours == DBNull.Value ? decimal.Zero : (decimal)hours;
                             return earnings;

@@ -53,18 +53,18 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             foreach (var line in source.BusinessEventLinesUsingParent)
             {
                 var pseLine = ARLiveDynamicType<IPaySuperSummaryProjection>.NewInstance();
-                pseLine.DateOccurred = line.EmployeePaymentEventLine.BusinessEvent.DateOccurred;
+                pseLine.DateOccurred = line.EmployeePaymentEventLine?.BusinessEvent.DateOccurred ?? default;
                 pseLine.Amount = line.Amount.GetValueOrDefault();
                 pseLine.AccountId = line.AccountId.GetValueOrDefault();
-                pseLine.SuperannuationFundName = line.SuperannuationFund.Description;
+                pseLine.SuperannuationFundName = line.SuperannuationFund?.Description;
                 pseLine.SuperannuationFundId = line.SuperannuationFundId.GetValueOrDefault();
-                pseLine.SuperProductId = line.SuperannuationFund.SuperProductId;
-                pseLine.SuperProductName = line.SuperannuationFund.SuperProductName;
-                pseLine.PayrollCategoryId = line.EmployeePaymentEventLine.PayrollCategoryId;
-                pseLine.EmployeePaymentEventId = line.EmployeePaymentEventLine.BusinessEvent.RecordId;
-                pseLine.EmployeePaymentEventLineId = line.EmployeePaymentEventLine.RecordId;
-                pseLine.CardId = line.EmployeePaymentEventLine.BusinessEvent.CardId.GetValueOrDefault();
-                pseLine.IsLiabilityPaid = line.EmployeePaymentEventLine.IsLiabilityPaid.GetValueOrDefault();
+                pseLine.SuperProductId = line.SuperannuationFund?.SuperProductId;
+                pseLine.SuperProductName = line.SuperannuationFund?.SuperProductName;
+                pseLine.PayrollCategoryId = line.EmployeePaymentEventLine?.PayrollCategoryId ?? 0;
+                pseLine.EmployeePaymentEventId = line.EmployeePaymentEventLine?.BusinessEvent.RecordId ?? 0;
+                pseLine.EmployeePaymentEventLineId = line.EmployeePaymentEventLine?.RecordId ?? 0;
+                pseLine.CardId = line.EmployeePaymentEventLine?.BusinessEvent.CardId ?? 0;
+                pseLine.IsLiabilityPaid = line.EmployeePaymentEventLine?.IsLiabilityPaid ?? false;
                 pseLine.IsReversal = source.ReversalBusinessEventId.HasValue;
 
                 epe.Lines.Add(pseLine);

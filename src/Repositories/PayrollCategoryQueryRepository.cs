@@ -124,6 +124,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             {
                 var linkedSuperEarningsPayrollCategoryIds = payrollCategoryGroups[PayrollCategoryType.Deduction];
                 var linkedSuperEarningsInExmptCat = exemptPayrollCategoryMapEntities
+                                                                .Where(epc => epc.ExemptPayrollCategoryId == payrollCategory.Id)
                                                                 .Join(linkedSuperEarningsPayrollCategoryIds,
                                                                 epc => epc.SourcePayrollCategoryId,
                                                                 pc => pc.Id,

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text;
 using VALNEVIK.ARLive.QueryRepository.Repositories;
@@ -45,6 +46,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             Assert.Equal("<a/>", Assert.Single(strings).Value);
             Assert.Empty(repository.GetInvoiceTemplateContents(Context, null));
             Assert.Empty(repository.GetInvoiceTemplateContentsAsString(Context, new string[0]));
+            Db.Insert("CustomForm", new { RecordId = 6, FormName = "A", FormCategory = 3, FormData = new byte[] { 3 } });
+            Assert.Throws<ArgumentException>(() => repository.GetInvoiceTemplateContents(Context, names));
         }
 
         [Fact]

@@ -108,13 +108,14 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
             }
 
             Db.Insert("EmployeePaymentEventLine", new { RecordId = 9, EmployeePaymentEventId = 2, PayrollCategoryId = 12, Amount = 1m });
+            Db.Insert("EmployeePaymentEventLine", new { RecordId = 10, EmployeePaymentEventId = 2, PayrollCategoryId = 11 });
             var repo = new EmployeePayEventQueryRepository();
             var from = new DateTime(2024, 1, 1);
             var to = new DateTime(2024, 1, 31);
 
-            var earnings = repo.GetHistoricalQualifyingEarnings(Context, new[] { 7, 7 }, new[] { 11 }, from, to).OrderBy(e => e.PaymentDate);
+            var earnings = repo.GetHistoricalQualifyingEarnings(Context, new[] { 7, 7 }, new[] { 11 }, from, to).OrderBy(e => e.PaymentDate).ThenBy(e => e.Amount);
 
-            Assert.Equal(new[] { (7, 1, from, 10m, 1.5m), (7, 2, to, 20m, 0m) }, earnings.Select(e => (e.EmployeeId, e.EmployeePaymentEventId, e.PaymentDate, e.Amount, e.Hours)));
+            Assert.Equal(new[] { (7, 1, from, 10m, 1.5m), (7, 2, to, 0m, 0m), (7, 2, to, 20m, 0m) }, earnings.Select(e => (e.EmployeeId, e.EmployeePaymentEventId, e.PaymentDate, e.Amount, e.Hours)));
             Assert.Empty(repo.GetHistoricalQualifyingEarnings(Context, null, new[] { 11 }, from, to));
             Assert.Empty(repo.GetHistoricalQualifyingEarnings(Context, new[] { 7 }, new int[0], from, to));
         }

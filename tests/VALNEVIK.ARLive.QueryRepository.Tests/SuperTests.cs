@@ -101,12 +101,15 @@ namespace VALNEVIK.ARLive.QueryRepository.Tests
                 Db.Insert("BusinessEventLine", new { RecordId = i, ParentBusinessEventId = 50, Amount = 100m * i, AccountId = 3, SuperannuationFundId = 40, EmployeePaymentEventLineId = i, EmployeePaymentBusinessEventId = 10 + i });
             }
 
+            Db.Insert("BusinessEventLine", new { RecordId = 4, ParentBusinessEventId = 50, Amount = -600m, AccountId = 1 });
             var paySuper = new PaySuperQueryRepository().GetPaySuperEventById(Context, 50);
             var batches = new BatchPaymentQueryRepository().GetAll(Context);
 
             Assert.Equal((true, batch, 3, "Paid"), (paySuper.IsReversal, paySuper.SuperBatchId, paySuper.BatchPaymentStatus.StatusCode, paySuper.BatchPaymentStatus.Status));
             var line = paySuper.Lines.Single(l => l.EmployeePaymentEventLineId == 3);
             Assert.Equal((new DateTime(2024, 3, 3), 300m, 3, "Fund", 40, "P1", 23, 13, 8, true, true), (line.DateOccurred, line.Amount, line.AccountId, line.SuperannuationFundName, line.SuperannuationFundId, line.SuperProductId, line.PayrollCategoryId, line.EmployeePaymentEventId, line.CardId, line.IsLiabilityPaid, line.IsReversal));
+            var balancing = paySuper.Lines.Single(l => l.EmployeePaymentEventLineId == 0);
+            Assert.Equal((-600m, 1, null, 0, 0), (balancing.Amount, balancing.AccountId, balancing.SuperannuationFundName, balancing.SuperannuationFundId, balancing.CardId));
             Assert.Null(new PaySuperQueryRepository().GetPaySuperEventById(Context, 99));
             var payment = Assert.Single(batches).Value;
             Assert.Equal((batch, 50, new DateTime(2024, 4, 2), "PS1", "m", 0m, 2, 3), (payment.BatchPaymentId, payment.BusinessEventId, payment.DateOccurred, payment.EventIdentifier, payment.Memo, payment.Amount, payment.EmployeeCount, payment.Status.StatusCode));

@@ -11,6 +11,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses
         public static EntityField2 CardId => new EntityField2("CardId", typeof(BusinessEventEntity));
         public static EntityField2 Description => new EntityField2("Description", typeof(BusinessEventEntity));
         public static EntityField2 Memo => new EntityField2("Memo", typeof(BusinessEventEntity));
+        public static EntityField2 ChangeCtr => new EntityField2("ChangeCtr", typeof(BusinessEventEntity));
         public static EntityField2 IsSystem => new EntityField2("IsSystem", typeof(BusinessEventEntity));
         public static EntityField2 DateOccurred => new EntityField2("DateOccurred", typeof(BusinessEventEntity));
         public static EntityField2 CachedAmount => new EntityField2("CachedAmount", typeof(BusinessEventEntity));

@@ -5,6 +5,7 @@ namespace VALNEVIK.Huxley.Domain.LLBLGen.HelperClasses
 {
     public static class BusinessEventLineFields
     {
+        public static EntityField2 RecordId => new EntityField2("RecordId", typeof(BusinessEventLineEntity));
         public static EntityField2 ParentBusinessEventId => new EntityField2("ParentBusinessEventId", typeof(BusinessEventLineEntity));
         public static EntityField2 AccountId => new EntityField2("AccountId", typeof(BusinessEventLineEntity));
         public static EntityField2 OriginalEventId => new EntityField2("OriginalEventId", typeof(BusinessEventLineEntity));
