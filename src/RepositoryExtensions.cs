@@ -43,7 +43,7 @@ namespace VALNEVIK.ARLive.QueryRepository
 
         public static TResult FetchScalar<TResult>(this DynamicQuery query, IExecutionContext executionContext)
         {
-            using (var connection = AdapterContextFactory.CreateAdapterContext((IConnection)executionContext.Connection))
+            using (var connection = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
             using (var adapter = new HuxleyAdapter(connection.DbConnection))
             {
                 return adapter.FetchScalar<TResult>(query);
@@ -52,7 +52,7 @@ namespace VALNEVIK.ARLive.QueryRepository
         
         public static TResult FetchFirst<TResult>(this DynamicQuery<TResult> query, IExecutionContext executionContext)
         {
-            using (var connection = AdapterContextFactory.CreateAdapterContext((IConnection)executionContext.Connection))
+            using (var connection = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
             using (var adapter = new HuxleyAdapter(connection.DbConnection))
             {
                 return adapter.FetchFirst<TResult>(query);
@@ -61,7 +61,7 @@ namespace VALNEVIK.ARLive.QueryRepository
 
         public static IEnumerable<TResult> FetchQuery<TResult>(this DynamicQuery<TResult> query, IExecutionContext executionContext)
         {
-            using (var connection = AdapterContextFactory.CreateAdapterContext((IConnection)executionContext.Connection))
+            using (var connection = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
             using (var adapter = new HuxleyAdapter(connection.DbConnection))
             {
                 return adapter.FetchQuery(query);

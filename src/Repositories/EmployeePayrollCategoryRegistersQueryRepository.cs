@@ -23,7 +23,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             var payrollSettings = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
-                .Where(EmployeePayrollCategoryRegistersFields.Year == (int)payrollYear)
+                .Where(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
             return ExecuteQuery(executionContext, payrollSettings, Map).ToList();
@@ -37,7 +37,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var payrollSettings = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
                 .Where(EmployeePayrollCategoryRegistersFields.EmployeePayrollDetailsId == employeePayRollDetailId)
-                .AndWhere(EmployeePayrollCategoryRegistersFields.Year == (int)payrollYear)
+                .AndWhere(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
             return ExecuteQuery(executionContext, payrollSettings, Map).ToList();
@@ -49,7 +49,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var payrollSettings = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
                 .Where(EmployeePayrollCategoryRegistersFields.EmployeePayrollDetailsId == employeePayRollDetailId)
-                .AndWhere(EmployeePayrollCategoryRegistersFields.Year == (int)payrollYear)
+                .AndWhere(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
             return ExecuteQuery(executionContext, payrollSettings, Map).ToList();

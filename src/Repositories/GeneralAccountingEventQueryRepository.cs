@@ -166,8 +166,8 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         private static DateTime GetStartOfFinancialYearDate(IExecutionContext executionContext)
         {
-            return ((IAccountingPropertiesValidationProjection)new AccountingPropertiesQueryRepository()
-                .GetFirstOrDefault(executionContext)).StartOfFinancialYear;
+            return new AccountingPropertiesQueryRepository()
+                .GetFirstOrDefault(executionContext).StartOfFinancialYear;
         }
 
         public IDictionary<int, ISAPIGeneralAccountingEvent> GetGeneralAccountingEventByEventIds(IExecutionContext executionContext, int[] ids)

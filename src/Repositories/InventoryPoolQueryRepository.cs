@@ -51,7 +51,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             dest.ItemId = source.ItemId;
             dest.LocationId = source.LocationId;
             dest.PoolType = (PoolTypeDtoEnum)source.Type;
-            dest.Quantity = (decimal)source.Quantity;
+            dest.Quantity = source.Quantity;
 
             return dest;
         }

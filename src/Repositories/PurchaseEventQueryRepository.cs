@@ -173,7 +173,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             var sql = string.Join(" ", query);
 
-            var adapter = AdapterContextFactory.CreateAdapterContext((IConnection) context.Connection);
+            var adapter = AdapterContextFactory.CreateAdapterContext(context.Connection);
 
             if (adapter.DbConnection.State != ConnectionState.Open)
                 adapter.DbConnection.Open();
@@ -192,7 +192,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             {
                 command.Dispose();
                 adapter.DbConnection.Close();
-                ((IDisposable) adapter).Dispose();
+                adapter.Dispose();
             }
         }
 

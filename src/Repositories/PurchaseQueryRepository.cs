@@ -47,7 +47,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                     .AndWhere(BusinessEventLineFields.Type.In(BusinessEventLineTypes.PurchaseCreditApplicationToAmount, BusinessEventLineTypes.PurchasePrepaymentApplication))
                     .Select(BusinessEventFields.DateOccurred.Max());
 
-            using (var connection = AdapterContextFactory.CreateAdapterContext((IConnection)executionContext.Connection))
+            using (var connection = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
             using (var adapter = new HuxleyAdapter(connection.DbConnection))
             {
                 var result = adapter.FetchScalar<DateTime?>(lastDateSettledQuery);

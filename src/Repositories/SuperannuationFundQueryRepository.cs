@@ -34,7 +34,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         public static ISAPISuperannuationFund Map(SuperannuationFundEntity source)
         {
             var entity = CloneFactory.Copy(source);
-            ((dynamic)entity).Id = source.RecordId;
+            entity.Id = source.RecordId;
             return entity;
         }
     }
