@@ -45,11 +45,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var query = new QueryFactory()
                 .AccountBalance;
 
-            var accounts = ExecuteQuery(executionContext, query, Map);
-
-            var dictionary = accounts.ToDictionary();
-
-            return dictionary;
+            return ExecuteQuery(executionContext, query, Map).ToDictionary();
         }
 
         public IAccountBalanceProjection GetAccountBalanceByAccountId(IExecutionContext executionContext, int id)

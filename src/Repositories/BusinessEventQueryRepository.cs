@@ -91,13 +91,12 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static BFCreationRuleProjection MapBFCreationRuleProjection(BusinessEventEntity source)
         {
-            var entity = new BFCreationRuleProjection()
+            return new BFCreationRuleProjection()
             {
                 Id = source.RecordId,
                 ChangeCtr = source.ChangeCtr,
                 BFCreationRuleId = source.BfcreationRuleId
             };
-            return entity;
         }
 
         public bool IsBusinessEventOfType(IExecutionContext executionContext, int businessEventId,

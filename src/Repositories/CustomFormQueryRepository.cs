@@ -34,11 +34,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             using (var adapterContext = AdapterContextFactory.CreateAdapterContext(executionContext.Connection))
             using (new HuxleyAdapter(adapterContext.DbConnection))
             {
-                var invoiceTemplates = FetchQueryEntity<CustomFormEntity>(executionContext, query)
+                return FetchQueryEntity<CustomFormEntity>(executionContext, query)
                     .Where(cf => cf.FormData != null)
                     .ToDictionary(cf => cf.FormName, cf => cf.FormData);
-
-                return invoiceTemplates;
             }
         }
 

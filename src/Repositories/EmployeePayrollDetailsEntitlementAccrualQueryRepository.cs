@@ -107,11 +107,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             foreach (IEmployeePayrollDetailsEntitlementAccrualProjection employeeRegister in employeePayRollDetailsEntitlementAccrual.Values)
             {
-                var employeeRegisterRef = employeeRegister;
                 employeeRegister.AsOfBalance = employeePayRollRegisters.Where(
-                    x => employeeRegisterRef != null
-                         && x.EmployeePayrollDetailsId == employeeRegisterRef.EmployeePayrollDetailsId
-                         && x.PayrollCategoryId == employeeRegisterRef.EntitlementPayrollCategoryId)
+                    x => employeeRegister != null
+                         && x.EmployeePayrollDetailsId == employeeRegister.EmployeePayrollDetailsId
+                         && x.PayrollCategoryId == employeeRegister.EntitlementPayrollCategoryId)
                     .Sum(x => x.Registers.Sum(y => y.Amount));
             }
 
@@ -167,11 +166,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             foreach (IEmployeePayrollDetailsEntitlementAccrualProjection employeeRegister in employeePayRollDetailsEntitlementAccrual.Values)
             {
-                var employeeRegisterRef = employeeRegister;
                 employeeRegister.AsOfBalance = employeePayRollRegisters.Where(
-                    x => employeeRegisterRef != null
-                         && x.EmployeePayrollDetailsId == employeeRegisterRef.EmployeePayrollDetailsId
-                         && x.PayrollCategoryId == employeeRegisterRef.EntitlementPayrollCategoryId)
+                    x => employeeRegister != null
+                         && x.EmployeePayrollDetailsId == employeeRegister.EmployeePayrollDetailsId
+                         && x.PayrollCategoryId == employeeRegister.EntitlementPayrollCategoryId)
                     .Sum(x => x.Registers.Sum(y => y.Amount));
             }
 

@@ -18,8 +18,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     {
         public static IItemRegisterProjection Map(ItemRegisterEntity source)
         {
-            var projection = source.Copy<ItemRegisterEntity, IItemRegisterProjection, IItemRegisterProjection>();
-            return projection;
+            return source.Copy<ItemRegisterEntity, IItemRegisterProjection, IItemRegisterProjection>();
         }
     }
 }

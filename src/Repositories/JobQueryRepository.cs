@@ -21,8 +21,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static IJobProjection Map(JobEntity source)
         {
-            var projection = source.Copy<JobEntity, IJobProjection, IJobProjection>();
-            return projection;
+            return source.Copy<JobEntity, IJobProjection, IJobProjection>();
         }
     }
 }

@@ -20,15 +20,13 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                     .PaymentSummaryCompanyContactDetail
                     .Limit(1);
 
-            var paymentSummaryCompanyContactDetailsProjection = ExecuteQuery(executionContext,
+            return ExecuteQuery(executionContext,
             companyContactDetailsQuery, Map).SingleOrDefault();
-            return paymentSummaryCompanyContactDetailsProjection;
         }
 
         public static IPaymentSummaryCompanyContactDetailsProjection Map(PaymentSummaryCompanyContactDetailEntity source)
         {
-            var target = CloneFactory.Copy<PaymentSummaryCompanyContactDetailEntity, IPaymentSummaryCompanyContactDetailsProjection, IPaymentSummaryCompanyContactDetailsProjection>(source);
-            return target;
+            return CloneFactory.Copy<PaymentSummaryCompanyContactDetailEntity, IPaymentSummaryCompanyContactDetailsProjection, IPaymentSummaryCompanyContactDetailsProjection>(source);
         }
     }
 

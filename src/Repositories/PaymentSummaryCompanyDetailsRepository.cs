@@ -22,15 +22,13 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                     .Limit(1);
             
 
-            var paymentSummaryCompanyDetailsProjection = ExecuteQuery(executionContext,
+            return ExecuteQuery(executionContext,
               companyDetailsQuery, Map).Single();
-            return paymentSummaryCompanyDetailsProjection;
         }
 
         public static IPaymentSummaryCompanyDetailsProjection Map(PaymentSummaryCompanyDetailEntity source)
         {
-            var target = CloneFactory.Copy<PaymentSummaryCompanyDetailEntity, IPaymentSummaryCompanyDetailsProjection, IPaymentSummaryCompanyDetailsProjection>(source);
-            return target;
+            return CloneFactory.Copy<PaymentSummaryCompanyDetailEntity, IPaymentSummaryCompanyDetailsProjection, IPaymentSummaryCompanyDetailsProjection>(source);
         }
     }
 }

@@ -50,12 +50,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 |
                 (new PredicateExpression(PayrollCategoryFields.Type.In(nonlinkedArray) & (PayrollCategoryFields.AccountId == accountId | PayrollCategoryFields.ExpenseAccountId == accountId)));
 
-            var exists = (new QueryFactory())
+            return (new QueryFactory())
                 .PayrollCategory.Select(PayrollCategoryFields.RecordId)
                 .Any(predicates)
                 .Exists(executionContext);
-
-            return exists;
         }
         
 

@@ -21,9 +21,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static IPayrollSettingsProjection Map(PayrollSettingEntity source)
         {
-            var projection = source.Copy<PayrollSettingEntity, IPayrollSettingsProjection, IPayrollSettingsProjection>();
-
-            return projection;
+            return source.Copy<PayrollSettingEntity, IPayrollSettingsProjection, IPayrollSettingsProjection>();
         }
     }
 }

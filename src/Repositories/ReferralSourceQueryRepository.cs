@@ -21,9 +21,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static IReferralSourceProjection Map(ReferralSourceEntity source)
         {
-            var projection = source.Copy<ReferralSourceEntity, IReferralSourceProjection, IReferralSourceProjection>();
-
-            return projection;
+            return source.Copy<ReferralSourceEntity, IReferralSourceProjection, IReferralSourceProjection>();
         }
     }
 }
