@@ -19,13 +19,13 @@ namespace VALNEVIK.ARLive.QueryRepository
             IEnumerable<SaleOrderLineTemplateType> types
         )
         {
-            var query = new QueryFactory();
-            var predicate = query.SaleOrderLineTemplate
+            var queryFactory = new QueryFactory();
+            var predicate = queryFactory.SaleOrderLineTemplate
                 .Where(SaleOrderLineTemplateFields.Type.In(types))
                 .AndWhere(SaleOrderLineTemplateFields.AccountId == accountId)
                 .Select(SaleOrderLineTemplateFields.RecordId)
                 .Any();
-            return query.Exists<SaleOrderLineTemplateEntity>(
+            return queryFactory.Exists<SaleOrderLineTemplateEntity>(
                 predicate,
                 executionContext
             );

@@ -72,11 +72,11 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return ExecuteQuery(executionContext, query, Map).ToList();
         }
 
-        public IEnumerable<IAccountRegisterProjection> GetAccountRegistersByAccountId(IExecutionContext executionContext, int Id)
+        public IEnumerable<IAccountRegisterProjection> GetAccountRegistersByAccountId(IExecutionContext executionContext, int accountId)
         {
             var query = new QueryFactory()
                              .AccountRegister
-                             .Where(AccountRegisterFields.AccountId == Id);
+                             .Where(AccountRegisterFields.AccountId == accountId);
 
             return ExecuteQuery(executionContext, query, Map).ToList();
 

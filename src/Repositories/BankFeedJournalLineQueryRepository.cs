@@ -15,12 +15,12 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 {
     public class BankFeedJournalLineQueryRepository : QueryRepositoryBase<BankFeedJournalLineEntity, ISAPIBankFeedJournalLine>
     {
-        public IEnumerable<ISAPIBankFeedJournalLine> GetBankFeedJournalLinesByBankFeedTransactionIds(IExecutionContext executionContext, int[] BankFeedTransactionIds)
+        public IEnumerable<ISAPIBankFeedJournalLine> GetBankFeedJournalLinesByBankFeedTransactionIds(IExecutionContext executionContext, int[] bankFeedTransactionIds)
         {
             var query = new QueryFactory().BankFeedJournalLine
                 .WithPath(BankFeedJournalLineEntity.PrefetchPathJournalLine)
                 .WithPath(BankFeedJournalLineEntity.PrefetchPathBankFeedTransaction)
-                .Where(BankFeedJournalLineFields.BankFeedTransactionId == BankFeedTransactionIds);
+                .Where(BankFeedJournalLineFields.BankFeedTransactionId == bankFeedTransactionIds);
 
             return base.ExecuteQuery<ISAPIBankFeedJournalLine>(executionContext, query, MapISAPI);
         }

@@ -20,41 +20,41 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     {
         public bool AnyEventsNotForThisRecordId(IExecutionContext executionContext, int recordId, int accountId, string eventId)
         {
-            var query = new QueryFactory();
+            var queryFactory = new QueryFactory();
             var predicate =
                 BusinessEventFields.AccountId.Equal(accountId)
                     .And(BusinessEventFields.Description.Equal(eventId))
                     .And(BusinessEventFields.RecordId.NotEqual(recordId));
-            var q = query.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
-            return RepositoryExtensions.Exists(q, executionContext);
+            var query = queryFactory.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
+            return RepositoryExtensions.Exists(query, executionContext);
         }
 
         public bool HasDuplicatedTransactionNumber(IExecutionContext executionContext, int accountId, string transactionNumber)
         {
-            var query = new QueryFactory();
+            var queryFactory = new QueryFactory();
             var predicate = BusinessEventFields.AccountId.Equal(accountId).And(BusinessEventFields.Description.Equal(transactionNumber));
-            var q = query.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
-            return RepositoryExtensions.Exists(q, executionContext);
+            var query = queryFactory.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
+            return RepositoryExtensions.Exists(query, executionContext);
         }
 
         public bool DoesEventOrEventLineLinkedAccount(IExecutionContext executionContext, int accountId, List<BusinessEventOfType> types)
         {
-            var query = new QueryFactory();
-            var q = query.Create()
-                .From(query.BusinessEvent.InnerJoin(query.BusinessEventLine)
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.Create()
+                .From(queryFactory.BusinessEvent.InnerJoin(queryFactory.BusinessEventLine)
                     .On((BusinessEventLineFields.ParentBusinessEventId == BusinessEventFields.RecordId)))
                 .Select(BusinessEventFields.RecordId)
                 .Any(BusinessEventFields.Type.In(types) &
                      (BusinessEventFields.AccountId.Equal(accountId) | BusinessEventLineFields.AccountId.Equal(accountId))
                     );
-            return RepositoryExtensions.Exists(q, executionContext);
+            return RepositoryExtensions.Exists(query, executionContext);
         }
         
         public IDictionary<int, IBusinessEventProjection> GetBusinessEventByEventIds(IExecutionContext executionContext, int[] ids)
         {
-            var query = new QueryFactory();
-            var q = query.BusinessEvent.WithPath(BusinessEventEntity.PrefetchPathBusinessEventLinesUsingParent).Where(BusinessEventFields.RecordId.In(ids));
-            return ExecuteQuery(executionContext, q, Map).ToDictionary();
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.BusinessEvent.WithPath(BusinessEventEntity.PrefetchPathBusinessEventLinesUsingParent).Where(BusinessEventFields.RecordId.In(ids));
+            return ExecuteQuery(executionContext, query, Map).ToDictionary();
         }
 
         private static IBusinessEventProjection Map(BusinessEventEntity source)
@@ -62,10 +62,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var businessEventProjection = CloneFactory.Copy(source);
             if (source.BusinessEventLinesUsingParent.Count > 0)
             {
-                foreach (var businessEventLinesEntity in source.BusinessEventLinesUsingParent)
+                foreach (var businessEventLineEntity in source.BusinessEventLinesUsingParent)
                 {
                     var line = ARLiveDynamicType<IBusinessEventLineProjection>.NewInstance();
-                    line.TaxTransactionId = businessEventLinesEntity.TaxTransactionId;
+                    line.TaxTransactionId = businessEventLineEntity.TaxTransactionId;
                     businessEventProjection.EventLines.Add(line);
                 }
             }
@@ -75,18 +75,18 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         }
         public IDictionary<int, int> GetBusinessEventPropertyByEventIds(IExecutionContext executionContext, int[] ids)
         {
-            var query = new QueryFactory();
-            var q = query.EventProperty.Where(EventPropertyFields.BusinessEventId == ids);
-            return FetchQueryEntity<EventPropertyEntity>(executionContext, q).ToDictionary(a => a.RecordId,
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.EventProperty.Where(EventPropertyFields.BusinessEventId == ids);
+            return FetchQueryEntity<EventPropertyEntity>(executionContext, query).ToDictionary(a => a.RecordId,
                 a => a.BusinessEventId);
         }
 
         public IList<BFCreationRuleProjection> GetEventBFCreationRuleByIds(IExecutionContext executionContext, int[] ids)
         {
-            var query = new QueryFactory();
-            var q = query.BusinessEvent.Where(BusinessEventFields.RecordId == ids)
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.BusinessEvent.Where(BusinessEventFields.RecordId == ids)
                 .Include(BusinessEventFields.RecordId, BusinessEventFields.BfcreationRuleId, BusinessEventFields.ChangeCtr);
-            return ExecuteQuery(executionContext, q, MapBFCreationRuleProjection).ToList();
+            return ExecuteQuery(executionContext, query, MapBFCreationRuleProjection).ToList();
         }
 
         public static BFCreationRuleProjection MapBFCreationRuleProjection(BusinessEventEntity source)

@@ -35,9 +35,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return ExecuteQuery(executionContext, query, Map).ToDictionary();
         }
 
-        public static ICardBalanceForeignProjection Map(CardBalanceForeignEntity resource)
+        public static ICardBalanceForeignProjection Map(CardBalanceForeignEntity source)
         {
-            return VALNEVIK.ARLive.Dynamic.CloneFactory.Copy<CardBalanceForeignEntity, ICardBalanceForeignProjection, ICardBalanceForeignProjection>(resource);
+            return VALNEVIK.ARLive.Dynamic.CloneFactory.Copy<CardBalanceForeignEntity, ICardBalanceForeignProjection, ICardBalanceForeignProjection>(source);
         }
     }
 }

@@ -32,10 +32,10 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public bool AnyCompanyDefaultFormFormTypeExists(IExecutionContext executionContext, int recordId, int formType)
         {
-            var query = new QueryFactory();
+            var queryFactory = new QueryFactory();
             var predicate = CompanyDefaultFormFields.RecordId != recordId & CompanyDefaultFormFields.FormType == formType;
 
-            return query.CompanyDefaultForm
+            return queryFactory.CompanyDefaultForm
                 .Select(CompanyDefaultFormFields.RecordId)
                 .Any(predicate)
                 .Exists(executionContext);

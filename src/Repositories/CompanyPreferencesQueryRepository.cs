@@ -56,7 +56,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 			return companyPreferences;
 		}
 
-		public static IIntCompanyPreferences MapToIEntiTy(CompanyPreferenceEntity source)
+		public static IIntCompanyPreferences MapToIEntity(CompanyPreferenceEntity source)
 		{
 			var companyPreferences = CloneFactory.Copy<CompanyPreferenceEntity, IIntCompanyPreferences, IIntCompanyPreferences>(source);
 			companyPreferences.CustomerCreditTerms = GetCustomerCreditTerms(source);

@@ -25,9 +25,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             { 
                 return new Dictionary<int,ICompanyPropertyProjection>();
             }
-            var query = new QueryFactory();
-            var q = query.CompanyProperty.Where(CompanyPropertyFields.Name.In(names));
-            return ExecuteQuery(executionContext, q, Map).ToDictionary();
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.CompanyProperty.Where(CompanyPropertyFields.Name.In(names));
+            return ExecuteQuery(executionContext, query, Map).ToDictionary();
         }
         public static ICompanyPropertyProjection Map(CompanyPropertyEntity source)
         {

@@ -21,12 +21,12 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var payrollSettingsQueryResult = new PayrollSettingsQueryRepository().GetAll(executionContext);
             var payrollYear = date == null ? payrollSettingsQueryResult.CurrentYear : DateUtility.GetPayrollYear(date.Value);
 
-            var payrollSettings = new QueryFactory()
+            var query = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
                 .Where(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
-            return ExecuteQuery(executionContext, payrollSettings, Map).ToList();
+            return ExecuteQuery(executionContext, query, Map).ToList();
         }
 
         public IList<IEmployeePayrollCategoryRegistersProjection> GetByEmployeePayRollDetailId(IExecutionContext executionContext, int employeePayRollDetailId, DateTime? date = null)
@@ -34,34 +34,34 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var payrollSettingsQueryResult = new PayrollSettingsQueryRepository().GetAll(executionContext);
             var payrollYear = date == null ? payrollSettingsQueryResult.CurrentYear : DateUtility.GetPayrollYear(date.Value);
 
-            var payrollSettings = new QueryFactory()
+            var query = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
                 .Where(EmployeePayrollCategoryRegistersFields.EmployeePayrollDetailsId == employeePayRollDetailId)
                 .AndWhere(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
-            return ExecuteQuery(executionContext, payrollSettings, Map).ToList();
+            return ExecuteQuery(executionContext, query, Map).ToList();
         }
         public IList<IEmployeePayrollCategoryRegistersProjection> GetByEmployeePayRollDetailId(IExecutionContext executionContext, int employeePayRollDetailId, int currentYear , DateTime? date = null)
         {
             var payrollYear = date == null ? currentYear : DateUtility.GetPayrollYear(date.Value);
 
-            var payrollSettings = new QueryFactory()
+            var query = new QueryFactory()
                 .EmployeePayrollCategoryRegisters
                 .Where(EmployeePayrollCategoryRegistersFields.EmployeePayrollDetailsId == employeePayRollDetailId)
                 .AndWhere(EmployeePayrollCategoryRegistersFields.Year == payrollYear)
                 .WithPath(EmployeePayrollCategoryRegistersEntity.PrefetchPathEmployeePayrollCategoryRegisters);
 
-            return ExecuteQuery(executionContext, payrollSettings, Map).ToList();
+            return ExecuteQuery(executionContext, query, Map).ToList();
         }
         public static IEmployeePayrollCategoryRegistersProjection Map(EmployeePayrollCategoryRegistersEntity source)
         {
             var target = CloneFactory.Copy<EmployeePayrollCategoryRegistersEntity, IEmployeePayrollCategoryRegistersProjection, IEmployeePayrollCategoryRegistersProjection> (source);
 
-            foreach (var category in source.EmployeePayrollCategoryRegisters)
+            foreach (var register in source.EmployeePayrollCategoryRegisters)
             {
-                var itemTarget = CloneFactory.Copy<EmployeePayrollCategoryRegisterEntity, IEmployeePayrollCategoryRegister, IEmployeePayrollCategoryRegister>(category);
-                itemTarget.Amount = category.Activity + category.Adjustment;
+                var itemTarget = CloneFactory.Copy<EmployeePayrollCategoryRegisterEntity, IEmployeePayrollCategoryRegister, IEmployeePayrollCategoryRegister>(register);
+                itemTarget.Amount = register.Activity + register.Adjustment;
                 target.Registers.Add(itemTarget);
             }
 

@@ -40,14 +40,14 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static IPaySuperEventProjection Map(BusinessEventEntity source)
         {
-            var epe = CloneFactory.Copy<BusinessEventEntity, IPaySuperEventProjection, IPaySuperEventProjection>(source);
-            epe.IsReversal = source.ReversalBusinessEventId.HasValue;
+            var paySuperEvent = CloneFactory.Copy<BusinessEventEntity, IPaySuperEventProjection, IPaySuperEventProjection>(source);
+            paySuperEvent.IsReversal = source.ReversalBusinessEventId.HasValue;
 
             var superPortalEvent =  source.SuperPortalEventInfos.FirstOrDefault();
             if (superPortalEvent != null)
             {
-                epe.SuperBatchId = superPortalEvent.SuperBatchId;
-                epe.BatchPaymentStatus = new Huxley.API.MSuper.BatchPaymentStatus(superPortalEvent.StatusCode, superPortalEvent.Status);
+                paySuperEvent.SuperBatchId = superPortalEvent.SuperBatchId;
+                paySuperEvent.BatchPaymentStatus = new Huxley.API.MSuper.BatchPaymentStatus(superPortalEvent.StatusCode, superPortalEvent.Status);
             }
 
             foreach (var line in source.BusinessEventLinesUsingParent)
@@ -67,9 +67,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 pseLine.IsLiabilityPaid = line.EmployeePaymentEventLine?.IsLiabilityPaid ?? false;
                 pseLine.IsReversal = source.ReversalBusinessEventId.HasValue;
 
-                epe.Lines.Add(pseLine);
+                paySuperEvent.Lines.Add(pseLine);
             }
-            return epe;
+            return paySuperEvent;
         }
     }
 }

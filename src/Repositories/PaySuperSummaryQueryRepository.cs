@@ -18,15 +18,15 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     {
         public IDictionary<int, IPaySuperSummaryProjection> GetAll(IExecutionContext executionContext)
         {
-            var paySuperQuery = new QueryFactory();
-            var query = paySuperQuery.EmployeePaymentEventLine
-                .From(QueryTarget.InnerJoin(paySuperQuery.BusinessEvent)
+            var queryFactory = new QueryFactory();
+            var query = queryFactory.EmployeePaymentEventLine
+                .From(QueryTarget.InnerJoin(queryFactory.BusinessEvent)
                     .On(EmployeePaymentEventLineFields.EmployeePaymentEventId == BusinessEventFields.RecordId)
-                    .InnerJoin(paySuperQuery.Card)
+                    .InnerJoin(queryFactory.Card)
                     .On(BusinessEventFields.CardId == CardFields.RecordId)
-                    .InnerJoin(paySuperQuery.EmployeePayrollDetail)
+                    .InnerJoin(queryFactory.EmployeePayrollDetail)
                     .On(CardFields.RecordId == EmployeePayrollDetailFields.EmployeeId)
-                    .LeftJoin(paySuperQuery.SuperannuationFund)
+                    .LeftJoin(queryFactory.SuperannuationFund)
                     .On(EmployeePayrollDetailFields.SuperannuationFundId == SuperannuationFundFields.RecordId))
                 .Where(EmployeePaymentEventLineFields.IsLiabilityPaid.IsFalse())
                 .AndWhere(SuperannuationFundFields.IsPaySuperFund == true)

@@ -120,15 +120,15 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             if (payrollCategoryGroups.ContainsKey(PayrollCategoryType.Deduction))
             {
-                var linkedSuperEarningsPayrollCategoryIds = payrollCategoryGroups[PayrollCategoryType.Deduction];
-                var linkedSuperEarningsInExmptCat = exemptPayrollCategoryMapEntities
+                var deductionPayrollCategories = payrollCategoryGroups[PayrollCategoryType.Deduction];
+                var exemptDeductionIds = exemptPayrollCategoryMapEntities
                                                                 .Where(epc => epc.ExemptPayrollCategoryId == payrollCategory.Id)
-                                                                .Join(linkedSuperEarningsPayrollCategoryIds,
+                                                                .Join(deductionPayrollCategories,
                                                                 epc => epc.SourcePayrollCategoryId,
                                                                 pc => pc.Id,
                                                                 (epc, pc) => epc.SourcePayrollCategoryId);
 
-                result.AddRange(linkedSuperEarningsInExmptCat);
+                result.AddRange(exemptDeductionIds);
             }
 
             if (payrollCategoryGroups.ContainsKey(PayrollCategoryType.Wages))
@@ -139,24 +139,24 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                                                             .Where(epc => epc.ExemptPayrollCategoryId == payrollCategory.Id)
                                                             .Select(epc => epc.SourcePayrollCategoryId);
 
-                var exemptPayrollCategoryIdsFromSuper = erosterPayrollCategoryIds.Except(erosterPayrollCategoryInExemptCategory);
+                var nonExemptWagesIds = erosterPayrollCategoryIds.Except(erosterPayrollCategoryInExemptCategory);
 
-                result.AddRange(exemptPayrollCategoryIdsFromSuper);
+                result.AddRange(nonExemptWagesIds);
             }
 
             if (payrollCategoryGroups.ContainsKey(PayrollCategoryType.EarningsLump))
             {
-                var linkedLumpSumEarningsPayrollCategoryIds = payrollCategoryGroups[PayrollCategoryType.EarningsLump];
+                var lumpSumEarningsPayrollCategories = payrollCategoryGroups[PayrollCategoryType.EarningsLump];
 
-                var ela = exemptPayrollCategoryMapEntities
+                var nonTaxExemptions = exemptPayrollCategoryMapEntities
                                     .Where(a => !(payrollCategories[a.ExemptPayrollCategoryId].Type == PayrollCategoryType.Tax));
 
-                var linkedLumpSumEarningsInExmptCat = linkedLumpSumEarningsPayrollCategoryIds
+                var nonExemptLumpSumEarningsIds = lumpSumEarningsPayrollCategories
                                                         .Select(pc => pc.Id)
-                                                        .Except(ela.Where(epc => epc.ExemptPayrollCategoryId == payrollCategory.Id)
+                                                        .Except(nonTaxExemptions.Where(epc => epc.ExemptPayrollCategoryId == payrollCategory.Id)
                                                         .Select(epc => epc.SourcePayrollCategoryId));
 
-                result.AddRange(linkedLumpSumEarningsInExmptCat);
+                result.AddRange(nonExemptLumpSumEarningsIds);
             }
             return result.ToArray();
         }

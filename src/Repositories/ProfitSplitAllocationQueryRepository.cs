@@ -14,11 +14,11 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
     {
         public bool AreThereAnyProfitSplitAllocationForAccounts(IExecutionContext executionContext, List<int> accountIds)
         {
-            var getIncomeAllocationNotExistsInAccountsQuery = new QueryFactory().ProfitSplitAllocation.Select(ProfitSplitAllocationFields.RecordId)
+            var allocationExistsForAccountsQuery = new QueryFactory().ProfitSplitAllocation.Select(ProfitSplitAllocationFields.RecordId)
                 .Any(ProfitSplitAllocationFields.RetainedEarningsAccountRecordId.In(accountIds)
                     .Or(ProfitSplitAllocationFields.CurrentEarningsAccountRecordId.In(accountIds)));
 
-            return getIncomeAllocationNotExistsInAccountsQuery.Exists(executionContext);
+            return allocationExistsForAccountsQuery.Exists(executionContext);
         }
     }
 }

@@ -132,11 +132,11 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
             return this.FetchQueryEntity(executionContext, query).ToDictionary(a => a.RecordId, a =>
             {
-                var appliedAmount = a.CachedAmount.GetValueOrDefault();
+                var cachedAmount = a.CachedAmount.GetValueOrDefault();
                 var taxAmount = a.CachedTaxAmount.GetValueOrDefault();
-                var accountedInvoiceAmount = appliedAmount + taxAmount - a.AppliedAmount.GetValueOrDefault() - a.AllocatedAmount.GetValueOrDefault();
+                var accountedInvoiceAmount = cachedAmount + taxAmount - a.AppliedAmount.GetValueOrDefault() - a.AllocatedAmount.GetValueOrDefault();
 
-                var totalInvoiceAmount = appliedAmount + taxAmount;
+                var totalInvoiceAmount = cachedAmount + taxAmount;
 
                 var invoiceStatus = accountedInvoiceAmount > 0 ? "Open" : accountedInvoiceAmount == 0 ? "Closed" : "Credit";
 

@@ -23,12 +23,12 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public bool AnySuperannuationFundescriptionExists(IExecutionContext executionContext, int recordId, string description)
         {
-            var query = new QueryFactory();
+            var queryFactory = new QueryFactory();
             var predicate = SuperannuationFundFields.RecordId.NotEqual(recordId)
                 .And(SuperannuationFundFields.Description.Equal(description));
-            var q = query.SuperannuationFund.Select(SuperannuationFundFields.RecordId)
+            var query = queryFactory.SuperannuationFund.Select(SuperannuationFundFields.RecordId)
                 .Any(predicate);
-            return RepositoryExtensions.Exists(q, executionContext);
+            return RepositoryExtensions.Exists(query, executionContext);
         }
 
         public static ISAPISuperannuationFund Map(SuperannuationFundEntity source)

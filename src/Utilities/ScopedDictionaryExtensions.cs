@@ -37,9 +37,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Utilities
         {
             var all = context.GetScopedValue<ScopedValues, IDictionary>(key);
             if (all == null) return null;
-            if (all is IDictionary<TKey, TProjection> filteredAccounts)
+            if (all is IDictionary<TKey, TProjection> projections)
             {
-                return filteredAccounts;
+                return projections;
             }
             var contextKey = string.Format("{0}{1}", key, typeof(TProjection).Name);
             if (!context.IsDefined(contextKey))
@@ -434,9 +434,9 @@ namespace VALNEVIK.ARLive.QueryRepository.Utilities
         public static T GetComplianceRegionValidationValue<T>(
              this IScopedDictionary context, IDictionary<ComplianceRegion, T> expects)
         {
-            T city;
-            expects.TryGetValue(context.GetExecutionContext().Licence.ProductProfile.ComplianceRegion, out city);
-            return city;
+            T value;
+            expects.TryGetValue(context.GetExecutionContext().Licence.ProductProfile.ComplianceRegion, out value);
+            return value;
         }
 
         public static bool IsReadOnly(this IScopedDictionary context)

@@ -21,7 +21,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories.Core
             return FetchQueryEntity(executionContext, query).Select(map);
         }
 
-        protected virtual IEnumerable<TKey> ExecuteQuery<TKey>(IExecutionContext executionContext, EntityQuery<TEntity> query, Func<TEntity, TKey> map)
+        protected virtual IEnumerable<TResult> ExecuteQuery<TResult>(IExecutionContext executionContext, EntityQuery<TEntity> query, Func<TEntity, TResult> map)
         {
             return FetchQueryEntity(executionContext, query).Select(map);
         }
