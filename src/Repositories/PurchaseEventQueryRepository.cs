@@ -10,6 +10,7 @@ using VALNEVIK.ARLive.QueryRepository.API.Repositories;
 using VALNEVIK.ARLive.QueryRepository.Repositories.Core;
 using VALNEVIK.Huxley.API.ApplicationServices.Container;
 using VALNEVIK.Huxley.API.Core;
+using VALNEVIK.Huxley.API.Enums;
 using VALNEVIK.Huxley.API.Projections;
 using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Repositories;
 using VALNEVIK.Huxley.Domain.LLBLGen.EntityClasses;
@@ -69,7 +70,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             IGetPurchaseEventsFilter filter)
         {
             var query = factory.BusinessEvent
-                .Where(BusinessEventFields.Type == 7)
+                .Where(BusinessEventFields.Type == BusinessEventOfType.Purchase)
                 .WithPath(
                     BusinessEventEntity.PrefetchPathCard.WithInclusions(
                         CardFields.IsIndividual,
