@@ -99,7 +99,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                                 + AccountRegisterFields.Adjustment13Period)
                                 .Sum()); 
 
-            var value = RepositoryExtensions.FetchScalar<object>(query, executionContext);
+            var value = query.FetchScalar<object>(executionContext);
 
             if (value == null)
             {
@@ -118,7 +118,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                   + AccountRegisterFields.Adjustment)
                   .Sum()); 
 
-            var value = RepositoryExtensions.FetchScalar<object>(query, executionContext);
+            var value = query.FetchScalar<object>(executionContext);
 
             if (value == null)
             {

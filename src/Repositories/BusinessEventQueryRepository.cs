@@ -26,7 +26,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                     .And(BusinessEventFields.Description.Equal(eventId))
                     .And(BusinessEventFields.RecordId.NotEqual(recordId));
             var query = queryFactory.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
-            return RepositoryExtensions.Exists(query, executionContext);
+            return query.Exists(executionContext);
         }
 
         public bool HasDuplicatedTransactionNumber(IExecutionContext executionContext, int accountId, string transactionNumber)
@@ -34,7 +34,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             var queryFactory = new QueryFactory();
             var predicate = BusinessEventFields.AccountId.Equal(accountId).And(BusinessEventFields.Description.Equal(transactionNumber));
             var query = queryFactory.BusinessEvent.Select(BusinessEventFields.RecordId).Any(predicate);
-            return RepositoryExtensions.Exists(query, executionContext);
+            return query.Exists(executionContext);
         }
 
         public bool DoesEventOrEventLineLinkedAccount(IExecutionContext executionContext, int accountId, List<BusinessEventOfType> types)
@@ -47,7 +47,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 .Any(BusinessEventFields.Type.In(types) &
                      (BusinessEventFields.AccountId.Equal(accountId) | BusinessEventLineFields.AccountId.Equal(accountId))
                     );
-            return RepositoryExtensions.Exists(query, executionContext);
+            return query.Exists(executionContext);
         }
         
         public IDictionary<int, IBusinessEventProjection> GetBusinessEventByEventIds(IExecutionContext executionContext, int[] ids)
@@ -102,27 +102,27 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         public bool IsBusinessEventOfType(IExecutionContext executionContext, int businessEventId,
             BusinessEventOfType businessEventType)
         {
-            return RepositoryExtensions.Exists(new QueryFactory()
+            return new QueryFactory()
                 .BusinessEvent
                 .Where(BusinessEventFields.RecordId == businessEventId
                        & BusinessEventFields.Type == (int) businessEventType)
-                .Any(), executionContext);
+                .Any().Exists(executionContext);
         }
 
         public bool HasReversalsApplied(IExecutionContext executionContext, int businessEventId)
         {
-            return RepositoryExtensions.Exists(new QueryFactory()
+            return new QueryFactory()
                 .BusinessEvent
                 .Where(BusinessEventFields.ReversalBusinessEventId == businessEventId)
-                .Any(), executionContext);
+                .Any().Exists(executionContext);
         }
 
         public bool HasConnectedEvents(IExecutionContext executionContext, int businessEventId)
         {
-            return RepositoryExtensions.Exists(new QueryFactory()
+            return new QueryFactory()
                 .BusinessEvent
                 .Where(BusinessEventFields.ConnectedBusinessEventId == businessEventId)
-                .Any(), executionContext);
+                .Any().Exists(executionContext);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return terms;
         }
 
-        public new static IIntCompanyPreferences Map(CompanyPreferenceEntity source)
+        public static IIntCompanyPreferences Map(CompanyPreferenceEntity source)
         {
             var result = CloneFactory.Copy<CompanyPreferenceEntity, IIntCompanyPreferences, IIntCompanyPreferences>(source);
             ((dynamic)result).Id = source.RecordId;

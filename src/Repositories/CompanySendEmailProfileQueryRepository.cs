@@ -36,7 +36,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return ExecuteQuery(executionContext, query, Map).FirstOrDefault();
         }
 
-        public static new ICompanySendEmailProfile Map(CompanySendEmailProfileEntity source)
+        public static ICompanySendEmailProfile Map(CompanySendEmailProfileEntity source)
         {
             var result = CloneFactory.Copy<CompanySendEmailProfileEntity, ICompanySendEmailProfile,
                 ICompanySendEmailProfile>(source);

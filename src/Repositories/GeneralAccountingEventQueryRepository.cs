@@ -184,7 +184,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
             return this.ExecuteQuery(executionContext, query, Map).ToDictionary(n => n.Id);
         }
 
-        public static new ISAPIGeneralAccountingEvent Map(BusinessEventEntity source)
+        public static ISAPIGeneralAccountingEvent Map(BusinessEventEntity source)
         {
             var result = source.Copy<BusinessEventEntity, ISAPIGeneralAccountingEvent, ISAPIGeneralAccountingEvent>();
 

@@ -34,12 +34,12 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
 
         public static IJournalTransaction Map(JournalTransactionEntity source)
         {
-            var target = source.Copy<JournalTransactionEntity, IJournalTransaction, IJournalTransaction>(@_ => @_.BusinessEvent);
+            var target = source.Copy<JournalTransactionEntity, IJournalTransaction, IJournalTransaction>(_ => _.BusinessEvent);
             ((dynamic)target).Id = source.RecordId;
 
             foreach (var el in source.JournalLines.OrderBy(el => el.RecordId))
             {
-                var journalLine = el.Copy<JournalLineEntity, IJournalLine, IJournalLine>(@_ => @_.JournalParent, @_ => @_.JournalTransaction, @_ => @_.Job, @_ => @_.BankFeedJournalLines);
+                var journalLine = el.Copy<JournalLineEntity, IJournalLine, IJournalLine>(_ => _.JournalParent, _ => _.JournalTransaction, _ => _.Job, _ => _.BankFeedJournalLines);
                 ((dynamic)journalLine).Id = el.RecordId;
                 journalLine.JournalParent = target;
                 target.JournalLines.Add(journalLine);

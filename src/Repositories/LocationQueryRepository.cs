@@ -12,7 +12,7 @@ using VALNEVIK.Huxley.DataAccessLayer.LLBLGen.Repositories.Utilities;
 
 namespace VALNEVIK.ARLive.QueryRepository.Repositories
 {
-    public class LocationQueryRepository : Core.QueryRepositoryBase<LocationEntity, ILocationProjection>
+    public class LocationQueryRepository : QueryRepositoryBase<LocationEntity, ILocationProjection>
     {
         public IDictionary<int, ILocationProjection> GetAll(IExecutionContext executionContext)
         {

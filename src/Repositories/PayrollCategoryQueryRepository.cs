@@ -149,7 +149,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 var lumpSumEarningsPayrollCategories = payrollCategoryGroups[PayrollCategoryType.EarningsLump];
 
                 var nonTaxExemptions = exemptPayrollCategoryMapEntities
-                                    .Where(a => !(payrollCategories[a.ExemptPayrollCategoryId].Type == PayrollCategoryType.Tax));
+                                    .Where(a => payrollCategories[a.ExemptPayrollCategoryId].Type != PayrollCategoryType.Tax);
 
                 var nonExemptLumpSumEarningsIds = lumpSumEarningsPayrollCategories
                                                         .Select(pc => pc.Id)

@@ -22,7 +22,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                                     .Select(PurchaseQuoteLineTemplateFields.RecordId);
 
             IPredicate predicate = AllAnyPredicateProducers.Any(query);
-            return RepositoryExtensions.Exists<PurchaseQuoteLineTemplateEntity>(factory, predicate, executionContext);
+            return factory.Exists<PurchaseQuoteLineTemplateEntity>(predicate, executionContext);
 
         }
     }

@@ -28,7 +28,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
                 .And(SuperannuationFundFields.Description.Equal(description));
             var query = queryFactory.SuperannuationFund.Select(SuperannuationFundFields.RecordId)
                 .Any(predicate);
-            return RepositoryExtensions.Exists(query, executionContext);
+            return query.Exists(executionContext);
         }
 
         public static ISAPISuperannuationFund Map(SuperannuationFundEntity source)

@@ -11,7 +11,7 @@ namespace VALNEVIK.ARLive.QueryRepository.Repositories
         public bool HasAccountLinkedSupplierBuyingDetail(IExecutionContext executionContext, int accountId)
         {
             var queryFactory = new QueryFactory();
-            return RepositoryExtensions.Exists<SupplierBuyingDetailEntity>(queryFactory, SupplierBuyingDetailFields.ExpenseAccountId == accountId, executionContext);
+            return queryFactory.Exists<SupplierBuyingDetailEntity>(SupplierBuyingDetailFields.ExpenseAccountId == accountId, executionContext);
         }
     }
 }
